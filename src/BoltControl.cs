@@ -1,0 +1,146 @@
+using System;
+using UnityEngine;
+
+
+/// <summary>
+/// Moves a bolt from startPos to targetPos, explodes on arrival, then fades its light and destroys
+/// itself after dieTime.
+/// </summary>
+[System.Serializable]
+public class BoltControl:MonoBehaviour
+{
+	public Vector3 startPos;
+	public Vector3 targetPos;
+	private float derp;
+	public bool go;
+	public MovementType Movement;
+
+	public bool setPositionOnStart;
+	public float arc;
+	private Vector3 bounceStart;
+	private Vector3 bounceEnd;
+	public bool lookAtPosition;
+	public float speedMod;
+	public GameObject myExplosion;
+	public int explosionCount;
+	public float dieTime;
+	private bool die;
+	public Light myLight;
+	public TrailRenderer myTrail;
+	private float timer;
+	[System.Serializable]
+	public enum MovementType
+	{
+		Slerp,
+		Lerp,
+		SlerpControl
+	}
+	public BoltControl () {
+		startPos=new Vector3 (0,0,0);
+		targetPos=new Vector3 (0,0,0);
+		Movement=MovementType.Slerp;
+		setPositionOnStart=true;
+		arc=0.1f;
+		bounceStart=new Vector3 (0,0,0);
+		bounceEnd=new Vector3 (0,0,0);
+		speedMod=1;
+		explosionCount=1;
+		dieTime=1;
+	}
+	public virtual void Awake () {
+		derp=0;
+	}
+	public virtual void Start () {
+		transform.position=startPos;
+		bounceStart=startPos;
+		bounceEnd=targetPos;
+	}
+	public virtual void FixedUpdate () {
+		bool _go=true;
+		Vector3 loc=default(Vector3);
+		Vector3 control;
+		Vector3 bounceStartCenter;
+		Vector3 bounceEndCenter;
+		timer=((timer)+(Time.deltaTime));
+		if(go==_go)
+		{
+			// Progress is added here and again in the Slerp and Lerp branches, so those modes run
+			// twice as fast as SlerpControl.
+			derp=((derp)+(((Time.deltaTime)*(speedMod))));
+			if(Movement==MovementType.Slerp)
+			{
+				derp=((derp)+(((Time.deltaTime)*(speedMod))));
+				this.transform.position=Vector3.Slerp(startPos,targetPos,derp);
+			}
+			else
+			{
+				if(Movement==MovementType.Lerp)
+				{
+					derp=((derp)+(((Time.deltaTime)*(speedMod))));
+					this.transform.position=Vector3.Lerp(startPos,targetPos,derp);
+				}
+				else
+				{
+					if(Movement==MovementType.SlerpControl)
+					{
+						// Arc is made by slerping offsets from a centre placed arc units below the
+						// midpoint, which bends the path upward.
+						bounceStartCenter=((bounceStart+bounceEnd)*(0.5f));
+						bounceStartCenter=((bounceStartCenter)-(new Vector3 (0,arc,0)));
+						bounceEndCenter=((bounceStart)-(bounceStartCenter));
+						control=((bounceEnd)-(bounceStartCenter));
+						loc=new Vector3 (0,0,0);
+						loc=Vector3.Slerp(bounceEndCenter,control,derp);
+						loc=((loc)+(bounceStartCenter));
+						this.transform.position=loc;
+					}
+				}
+			}
+			// Reaching progress 1 stops motion, explodes once and skips the look-at for this step.
+			if(!(derp<1))
+			{
+				go=false;
+				Explode();
+				return;
+			}
+			if(lookAtPosition)
+				gameObject.transform.LookAt(loc);
+			
+		}
+		if(die==_go)
+		{
+			if(myLight!=null)
+			{
+				if(!(myLight.intensity<=0))
+					myLight.intensity=((myLight.intensity)-(((Time.deltaTime)*(2.0f))));
+			}
+			// dieTime was made absolute in Explode, so this fires dieTime seconds after impact.
+			if(!(timer<=dieTime))
+				Die();
+			
+		}
+	}
+	public virtual void Explode () {
+		// Converts the delay into a timer deadline, e.g. timer 2.5 with dieTime 1 dies at 3.5.
+		dieTime=((dieTime)+(timer));
+		go=false;
+		die=true;
+		gameObject.SendMessage("SM_Activate",SendMessageOptions.DontRequireReceiver);
+		if(myExplosion!=null)
+		{
+			for(int i=1;i<=explosionCount;i++)
+			{
+				Instantiate(myExplosion,transform.position,Quaternion.identity);
+			}
+		}
+	}
+	public virtual void Die () {
+		Destroy(this.gameObject);
+	}
+	public virtual void Reset () {
+		derp=0;
+		transform.position=startPos;
+		if(myExplosion!=null)
+			Instantiate(myExplosion,transform.position,Quaternion.identity);
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable]
+public class OnDiscoverDestroy : MonoBehaviour
+{
+	public OnDiscoverDestroy()
+	{
+	}
+
+	public virtual void SM_RoomDiscovered()
+	{
+		// Removes this object when the SM_RoomDiscovered message reaches it.
+		UnityEngine.Object.Destroy(this.gameObject);
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class OnStart_Disable : MonoBehaviour
+{
+	public float delay;
+	public bool disableAndDestroy;
+	public List<Behaviour> disableTheseBehaviours;
+
+	public OnStart_Disable()
+	{
+		this.disableAndDestroy = true;
+		this.disableTheseBehaviours = new List<Behaviour>();
+	}
+
+	public virtual void Start()
+	{
+		OnStart_Disable self = this;
+		self.StartCoroutine(self.DoDelay());
+	}
+
+	private IEnumerator DoDelay()
+	{
+		// A delay of zero or less skips the wait; the extra null yield always defers work by at
+		// least one frame.
+		if (!(delay <= 0)) yield return new WaitForSeconds(delay);
+		yield return null;
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(disableTheseBehaviours);
+		while (enumerator.MoveNext())
+		{
+			object current = enumerator.Current;
+			if (!(current is Behaviour))
+			{
+				current = RuntimeServices.Coerce(current, typeof(Behaviour));
+			}
+			{
+				// Destroyed or missing entries are skipped by the Unity null check.
+				Behaviour value = (Behaviour)current;
+				if ((bool)value)
+				{
+					value.enabled = false;
+					UnityRuntimeServices.Update(enumerator, value);
+				}
+			}
+		}
+		if (this.disableAndDestroy)
+		{
+			// The GameObject is deactivated and then only this component is destroyed, so the
+			// object itself remains.
+			this.gameObject.SetActive(false);
+			UnityEngine.Object.Destroy(this);
+		}
+	}
+}

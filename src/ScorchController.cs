@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns a random number of scorch prefabs at this position under the BattleBox object, each
+/// stretched and optionally turned by a random amount.
+/// </summary>
+[System.Serializable]
+public class ScorchController : MonoBehaviour
+{
+    public GameObject scorch;
+    public int scorch_min = 1;
+    public int scorch_max = 5;
+    public bool ActivateOnStart;
+    public bool RandomYRotation;
+    public float sizeModMin;
+    public float sizeModMax;
+
+    // Use this for initialization
+    public virtual void Start()
+    {
+        if (ActivateOnStart)
+        {
+            SM_Activate();
+        }
+    }
+
+    // Update is called once per frame
+    public virtual void Update()
+    {
+
+    }
+
+    public virtual void SM_Activate()
+    {
+        // The int overload excludes the max, hence +1: min 1, max 5 gives 1 to 5 scorches.
+        int scorchCount = Random.Range(scorch_min, (scorch_max + 1));
+        int p = 0;
+        GameObject derp = null;
+        for (; p < scorchCount;p++)
+        {
+            derp = Instantiate(scorch, gameObject.transform.position, Quaternion.identity);
+            // The 0.01 lift keeps the mark just above the surface it sits on.
+            derp.transform.localPosition = new Vector3(derp.transform.localPosition.x, derp.transform.localPosition.y + 0.01f, derp.transform.localPosition.z);
+            // Reparenting after placement keeps the world position. This needs an object named
+            // BattleBox in the scene.
+            derp.transform.parent = GameObject.Find("BattleBox").transform;
+            // Only X and Z grow; Y stays as the prefab has it.
+            derp.transform.localScale = new Vector3(derp.transform.localScale.x + Random.Range(sizeModMin, sizeModMax), derp.transform.localScale.y, derp.transform.localScale.z + Random.Range(sizeModMin, sizeModMax));
+            if (RandomYRotation)
+                derp.transform.localEulerAngles = new Vector3(derp.transform.localEulerAngles.x, Random.Range(0, 360), derp.transform.localEulerAngles.z);
+
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+[Serializable()]
+public class TarPitEffectController : UnityEngine.MonoBehaviour {
+    public bool doDie;
+    public UnityEngine.ParticleSystem myParticle;
+    public virtual new void Start() {
+    }
+    public virtual new void Update() {
+        const bool yes = true;
+        if ((this.doDie == yes)) {
+            // Drops 5 per frame, so a rate of 100 fades out in 20 frames.
+            this.myParticle.emissionRate = (this.myParticle.emissionRate - 5);
+            if ((this.myParticle.emissionRate <= 0)) {
+                UnityEngine.Object.Destroy(this.gameObject);
+            }
+        }
+    }
+    /// <summary>
+    /// Unparented so the pit fades where it lies and outlives its parent.
+    /// </summary>
+    public virtual new void TriggerDeath() {
+        this.transform.parent = null;
+        this.doDie = true;
+    }
+    public virtual new void Main() {
+    }
+}

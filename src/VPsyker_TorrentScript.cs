@@ -1,0 +1,96 @@
+using System;
+[Serializable()]
+public class VPsyker_TorrentScript : UnityEngine.MonoBehaviour {
+    public UnityEngine.GameObject mySource;
+    public UnityEngine.GameObject myTarget;
+    public UnityEngine.LineRenderer myLine;
+    public float beamXMod = 1;
+    public float beamYMod = 1;
+    public float scrollSpeedY = 1;
+    public float scrollSpeedX = 1;
+    public UnityEngine.Vector2 scroll = new UnityEngine.Vector2(0, 0);
+    public UnityEngine.Light myLight;
+    public float growSize = 0.3F;
+    private float grow;
+    private float dieTime = 0.5F;
+    private float timer;
+    public bool fail;
+    public UnityEngine.ParticleSystem myImpactEffect;
+    private UnityEngine.Material myMat;
+    /// <summary>
+    /// Reading myLine.material in Start gives this renderer its own material copy. That copy is
+    /// freed here along with the torrent.
+    /// </summary>
+    public virtual new void OnDestroy() {
+        if (this.myMat) {
+            UnityEngine.MonoBehaviour.DestroyImmediate(this.myMat);
+        }
+    }
+    public virtual new void Start() {
+        this.myMat = this.myLine.material;
+    }
+    public virtual new void Update() {
+        this.timer = (this.timer + UnityEngine.Time.deltaTime);
+        if (!this.fail) {
+            // Eases toward growSize by a tenth of the remaining gap per frame: with 0.3, that is
+            // 0, 0.03, 0.057, and so on.
+            if ((this.grow < this.growSize)) {
+                this.grow = (this.grow + ((this.growSize - this.grow) * 0.1F));
+                this.myLine.SetWidth(this.grow, this.grow);
+            }
+        }
+        else {
+            // Failing shrinks 0.02 per frame, so from 0.3 it is gone in about 15 frames. The light
+            // dims 0.1 per frame meanwhile.
+            if ((this.grow > 0)) {
+                this.grow = (this.grow - 0.02F);
+                this.myLine.SetWidth(this.grow, this.grow);
+            }
+            if (this.myLight) {
+                this.myLight.intensity = (this.myLight.intensity - 0.1F);
+            }
+            if ((this.grow <= 0)) {
+                UnityEngine.Object.Destroy(this.gameObject);
+            }
+        }
+        // Losing the target ends the torrent; mySource must stay set.
+        if ((this.myTarget == null)) {
+            UnityEngine.Object.Destroy(this.gameObject);
+        }
+        else {
+            this.myLine.SetPosition(0, this.mySource.transform.position);
+            // Index 0 is the source and index 9 the target, so myLine needs ten positions.
+            this.myLine.SetPosition(9, this.myTarget.transform.position);
+            this.myMat.SetTextureOffset("_MainTex", this.scroll);
+            this.scroll.x = (this.scroll.x + (this.scrollSpeedX * UnityEngine.Time.deltaTime));
+            this.scroll.y = (this.scroll.y + (this.scrollSpeedY * UnityEngine.Time.deltaTime));
+            // Wrapping keeps the texture offset from growing without bound.
+            if ((this.scroll.x > 100)) {
+                this.scroll.x = 0;
+            }
+            if ((this.scroll.y > 100)) {
+                this.scroll.y = 0;
+            }
+            {
+                // Points 1 to 8 sit at i/10 along the way, so i = 5 is halfway. Their x and y are
+                // jittered by 0 up to beamXMod and beamYMod, so they only shift toward +x and +y.
+                int i = 1;
+                while ((i < 9)) {
+                    float dy = (this.myTarget.transform.position.y - this.mySource.transform.position.y);
+                    float dz = (this.myTarget.transform.position.z - this.mySource.transform.position.z);
+                    float dx = (this.myTarget.transform.position.x - this.mySource.transform.position.x);
+                    float offsetX = UnityEngine.Random.Range(0, this.beamXMod);
+                    float offsetY = UnityEngine.Random.Range(0, this.beamYMod);
+                    float x = (this.mySource.transform.position.x + ((dx * (i / 10F)) + offsetX));
+                    float y = (this.mySource.transform.position.y + ((dy * (i / 10F)) + offsetY));
+                    UnityEngine.Vector3 point;
+                    point = new UnityEngine.Vector3(x, y, (this.mySource.transform.position.z + (dz * (i / 10F))));
+                    this.myLine.SetPosition(i, point);
+                    i++;
+                }
+            }
+        }
+    }
+    public virtual new void Main() {
+    }
+}
