@@ -20,6 +20,8 @@ public partial class PirateMaterialSelector : MonoBehaviour
 	public Texture2D altCombatTexture02A;
 	public int rando;
 	private bool applied;
+	[SerializeField]
+	private List<PirateMaterialSelector.PirateOption> options;
 
 	public PirateMaterialSelector()
 	{
