@@ -173,7 +173,7 @@ namespace UnityEngine
 			for (var t = c.GetType(); t != typeof(Component); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				{
-					if (f.GetValue(c) != null || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
+					if (f.GetValue(c) != null || f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
 					var ft = f.FieldType;
 					if (ft == typeof(string)) f.SetValue(c, "");
 					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
@@ -258,7 +258,7 @@ namespace UnityEngine
 				if (pair.Key is Component c)
 					for (var t = c.GetType(); t != typeof(Component); t = t.BaseType)
 						foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-							if (!f.IsNotSerialized) f.SetValue(pair.Value, Remap(f.GetValue(c), map));
+							if (!f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(pair.Value, Remap(f.GetValue(c), map));
 			root.name = source.name + "(Clone)";
 			root.transform.position = position ?? source.transform.position;
 			if (root.activeInHierarchy)
