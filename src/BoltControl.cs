@@ -64,19 +64,15 @@ public class BoltControl:MonoBehaviour
 		timer=((timer)+(Time.deltaTime));
 		if(go==_go)
 		{
-			// Progress is added here and again in the Slerp and Lerp branches, so those modes run
-			// twice as fast as SlerpControl.
 			derp=((derp)+(((Time.deltaTime)*(speedMod))));
 			if(Movement==MovementType.Slerp)
 			{
-				derp=((derp)+(((Time.deltaTime)*(speedMod))));
 				this.transform.position=Vector3.Slerp(startPos,targetPos,derp);
 			}
 			else
 			{
 				if(Movement==MovementType.Lerp)
 				{
-					derp=((derp)+(((Time.deltaTime)*(speedMod))));
 					this.transform.position=Vector3.Lerp(startPos,targetPos,derp);
 				}
 				else

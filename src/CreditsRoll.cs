@@ -83,10 +83,9 @@ public class CreditsRoll:MonoBehaviour
 		if(creditsText)
 		{
 			lines=(credits.text).Split(new char[]{'\n'});
-			// lineMax is exclusive and clamped to the last index, so the final line is never
-			// shown.
+			// lineMax is exclusive, so clamping it to the line count shows the last line.
 			if(lineMax>=lines.Length)
-				lineMax=lines.Length-1;
+				lineMax=lines.Length;
 			for(int i=lineMin;i<lineMax;i++)
 			{
 				creditsText.text=((creditsText.text)+(((lines[i])+("\n"))));

@@ -46,8 +46,10 @@ public class Lexicon : MonoBehaviour {
 			quote.text = activeItem.quote.Replace("<BRK>", "\n");
 			signature.text = activeItem.signature.Replace("<BRK>", "\n");
 			detailText.text = activeItem.detailText.Replace("<BRK>", "\n");
-			// The image object stays inactive after Clear, so only the sprite is swapped here.
-			if(activeItem.detailSprite != null) detailImage.sprite = activeItem.detailSprite;
+			if(activeItem.detailSprite != null) {
+				detailImage.sprite = activeItem.detailSprite;
+				detailImage.gameObject.SetActive( true );
+			}
 		}
 		// activeItem is cleared after drawing, so a later Refresh shows empty fields.
 		activeItem = null;

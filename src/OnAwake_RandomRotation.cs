@@ -30,10 +30,7 @@ public class OnAwake_RandomRotation : MonoBehaviour
 		this.zMax = 360;
 	}
 
-	/// <summary>
-	/// Unity calls Awake, not OnAwake, so this runs only if something invokes it by name.
-	/// </summary>
-	public virtual void OnAwake()
+	public virtual void Awake()
 	{
 		OnAwake_RandomRotation self = this;
 		if (self.Do_OnAwake)

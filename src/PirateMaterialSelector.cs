@@ -45,9 +45,7 @@ public partial class PirateMaterialSelector : MonoBehaviour
 		{
 			return;
 		}
-		// Count is never negative, so this check never returns; an empty options list throws at
-		// the index below.
-		if (this.options.Count < 0)
+		if (this.options.Count <= 0)
 		{
 			return;
 		}
