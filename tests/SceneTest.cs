@@ -19,6 +19,7 @@ public abstract class SceneTest : IDisposable
 	{
 		Scene.Clear();
 		Spy.heard.Clear();
+		Spy.woken.Clear();
 		assets = new GameObject("Assets");
 		assets.SetActive(false);
 	}
@@ -40,8 +41,15 @@ public abstract class SceneTest : IDisposable
 
 	protected T Make<T>(string name = "go", GameObject parent = null) where T : Component { return Go(name, parent).AddComponent<T>(); }
 
-	/// <summary>An object outside the running scene, to be copied as a prefab is.</summary>
-	protected GameObject Prefab(string name = "prefab") { return Go(name, assets); }
+	/// <summary>An object outside the running scene, to be copied as a prefab is; its copies wake a Spy.</summary>
+	protected GameObject Prefab(string name = "prefab")
+	{
+		var prefab = Go(name, assets);
+		prefab.AddComponent<Spy>();
+		return prefab;
+	}
+
+	protected static Spy[] Clones(string name = "prefab") { return Spy.woken.Where(s => s && s.name == name + "(Clone)").ToArray(); }
 
 	/// <summary>Wakes the new roots, then steps frames of 0.02 s for the given time.</summary>
 	protected void Run(float seconds = 0)
@@ -67,6 +75,9 @@ public abstract class SceneTest : IDisposable
 public class Spy : MonoBehaviour
 {
 	public static readonly List<string> heard = new List<string>();
+	public static readonly List<Spy> woken = new List<Spy>();
+
+	void Awake() { woken.Add(this); }
 
 	void Hear(object what) { heard.Add("" + what); }
 	void Ping() { Hear("Ping"); }
