@@ -59,7 +59,7 @@ namespace UnityEngine
 		public Material sharedMaterial { get { return slots[0]; } set { slots = new[] { value }; } }
 		public Material[] sharedMaterials { get { return (Material[])slots.Clone(); } set { slots = (Material[])value.Clone(); } }
 
-		/// <summary>The first read gives this renderer its own copy, as the engine does.</summary>
+		/// <summary>The first read gives this renderer its own copy (a new one for an empty slot), as the engine does.</summary>
 		public Material material
 		{
 			get { return Own(0); }
@@ -74,7 +74,7 @@ namespace UnityEngine
 
 		Material Own(int slot)
 		{
-			if (slots[slot] && !own.Contains(slots[slot])) own.Add(slots[slot] = new Material(slots[slot]));
+			if (!own.Contains(slots[slot])) own.Add(slots[slot] = slots[slot] ? new Material(slots[slot]) : new Material());
 			return slots[slot];
 		}
 	}
