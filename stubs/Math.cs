@@ -108,7 +108,6 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float width { get; set; }
 		public float height { get; set; }
 	}
 
