@@ -113,7 +113,7 @@ namespace UnityEngine
 	{
 		public static Camera main
 		{
-			get { return Scene.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled); }
+			get { return Scene.Live().OfType<Camera>().FirstOrDefault(c => c.enabled); }
 		}
 	}
 

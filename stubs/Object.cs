@@ -34,7 +34,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			return Scene.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+			return Scene.Live().FirstOrDefault(type.IsInstanceOfType);
 		}
 	}
 

@@ -44,8 +44,7 @@ namespace UnityEngine
 
 		public static void SendFocus(bool focus)
 		{
-			foreach (var c in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToArray())
-				Call(c, "OnApplicationFocus", focus, true);
+			foreach (var c in Live()) Call(c, "OnApplicationFocus", focus, true);
 		}
 
 		/// <summary>One frame: Start, FixedUpdate, bodies, Update, coroutines, then due destroys.</summary>
@@ -57,7 +56,7 @@ namespace UnityEngine
 			keys.Clear();
 			keys.UnionWith(pressed);
 			pressed.Clear();
-			var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToArray();
+			var live = Live();
 			foreach (var c in live.Where(Runs).Where(c => !c.started).ToArray())
 			{
 				c.started = true;
@@ -74,6 +73,17 @@ namespace UnityEngine
 					doomed.Remove(d);
 					Teardown(d.obj);
 				}
+		}
+
+		/// <summary>The components of every active object, taken now.</summary>
+		internal static Component[] Live() { return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToArray(); }
+
+		/// <summary>The fields a component's own type declares below Component, public or not.</summary>
+		static IEnumerable<FieldInfo> Fields(Type type)
+		{
+			for (var t = type; t != typeof(Component); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					yield return f;
 		}
 
 		static bool Runs(Component c) { return c is MonoBehaviour m && m && m.enabled && m.gameObject.activeInHierarchy; }
@@ -170,15 +180,14 @@ namespace UnityEngine
 		/// <summary>As scene loading does, serialized strings, arrays and lists left null start empty.</summary>
 		static void Fill(Component c)
 		{
-			for (var t = c.GetType(); t != typeof(Component); t = t.BaseType)
-				foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-				{
-					if (f.GetValue(c) != null || f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
-					var ft = f.FieldType;
-					if (ft == typeof(string)) f.SetValue(c, "");
-					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
-					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-				}
+			foreach (var f in Fields(c.GetType()))
+			{
+				if (f.GetValue(c) != null || f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
+				var ft = f.FieldType;
+				if (ft == typeof(string)) f.SetValue(c, "");
+				else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+			}
 		}
 
 		static void Wake(Component c)
@@ -256,9 +265,8 @@ namespace UnityEngine
 			var root = Clone(source, null, map);
 			foreach (var pair in map.ToArray())
 				if (pair.Key is Component c)
-					for (var t = c.GetType(); t != typeof(Component); t = t.BaseType)
-						foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-							if (!f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(pair.Value, Remap(f.GetValue(c), map));
+					foreach (var f in Fields(c.GetType()))
+						if (!f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(pair.Value, Remap(f.GetValue(c), map));
 			root.name = source.name + "(Clone)";
 			root.transform.position = position ?? source.transform.position;
 			if (root.activeInHierarchy)
