@@ -79,6 +79,8 @@ public class BoltControl:MonoBehaviour
 				{
 					if(Movement==MovementType.SlerpControl)
 					{
+						bounceStart=startPos;
+						bounceEnd=targetPos;
 						// Arc is made by slerping offsets from a centre placed arc units below the
 						// midpoint, which bends the path upward.
 						bounceStartCenter=((bounceStart+bounceEnd)*(0.5f));

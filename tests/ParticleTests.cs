@@ -321,9 +321,10 @@ public class ParticleTests : SceneTest
 	}
 
 	[Fact]
-	public void Riggo_ChestLaster_Controller_preps_its_lasers_fires_each_bolt_apart_and_dies()
+	public void Riggo_ChestLaster_Controller_preps_its_lasers_fires_each_bolt_apart_onto_its_target_and_dies()
 	{
 		var rig = Make<Riggo_ChestLaster_Controller>();
+		rig.shotMovement = BoltControl.MovementType.SlerpControl;
 		var first = Make<BoltControl>("first", rig.gameObject);
 		var second = Make<BoltControl>("second", rig.gameObject);
 		var emitter = Silent("emitter", second.gameObject);
@@ -339,7 +340,10 @@ public class ParticleTests : SceneTest
 		Assert.InRange(second.targetPos.x, -0.3f, 0.3f);
 		Assert.InRange(second.targetPos.y, 0.1f, 0.3f);
 		Assert.InRange(second.targetPos.z, -0.1f, 0.1f);
-		Run(3);
+		Run(0.6f);
+		Near(first.targetPos, first.transform.position);
+		Near(second.targetPos, second.transform.position);
+		Run(2.4f);
 		Assert.True(rig);
 		Run(0.2f);
 		Assert.False(rig);
