@@ -95,8 +95,7 @@ public class MovementTests : SceneTest
 	{
 		var shot = Make<ShotController>();
 		shot.targetPos = V(4, 0);
-		shot.myParticle = Make<ParticleSystem>("particle");
-		shot.myParticle.enableEmission = false;
+		shot.myParticle = Silent("particle");
 		shot.myExplosion = Prefab("boom");
 		shot.explosionCount = 2;
 		Run();
@@ -170,8 +169,7 @@ public class MovementTests : SceneTest
 	public void Ninja_QuickStrikeScript_eases_across_then_dies_after_dieTime()
 	{
 		var strike = Make<Ninja_QuickStrikeScript>();
-		strike.myParticle = Make<ParticleSystem>("particle");
-		strike.myParticle.enableEmission = false;
+		strike.myParticle = Silent("particle");
 		strike.go = true;
 		Run(0.02f);
 		Near(2.8f, strike.transform.position.x);
@@ -389,8 +387,7 @@ public class MovementTests : SceneTest
 	public void OverwatchEFX_Controller_rises_to_100_then_stops_emitting_and_dies()
 	{
 		var overwatch = Make<OverwatchEFX_Controller>();
-		overwatch.myParticle = Make<ParticleSystem>("particle");
-		overwatch.myParticle.enableEmission = false;
+		overwatch.myParticle = Silent("particle");
 		Run(0.06f);
 		Assert.False(overwatch.myParticle.enableEmission);
 		Run(0.64f);

@@ -7,13 +7,6 @@ public class ParticleTests : SceneTest
 {
 	static Vector3 V(float x, float y, float z = 0) { return new Vector3(x, y, z); }
 
-	ParticleSystem Silent(string name = "particles", GameObject parent = null)
-	{
-		var system = Make<ParticleSystem>(name, parent);
-		system.enableEmission = false;
-		return system;
-	}
-
 	static ParticleSystem.Particle[] Seed(ParticleSystem system, params Vector3[] at)
 	{
 		system.SetParticles(at.Select(p => new ParticleSystem.Particle { position = p }).ToArray(), at.Length);

@@ -41,6 +41,14 @@ public abstract class SceneTest : IDisposable
 
 	protected T Make<T>(string name = "go", GameObject parent = null) where T : Component { return Go(name, parent).AddComponent<T>(); }
 
+	/// <summary>A particle system whose emission starts off, for an effect to switch on.</summary>
+	protected ParticleSystem Silent(string name = "particles", GameObject parent = null)
+	{
+		var system = Make<ParticleSystem>(name, parent);
+		system.enableEmission = false;
+		return system;
+	}
+
 	/// <summary>An object outside the running scene, to be copied as a prefab is; its copies wake a Spy.</summary>
 	protected GameObject Prefab(string name = "prefab")
 	{
