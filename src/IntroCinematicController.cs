@@ -65,7 +65,7 @@ public class IntroCinematicController : MonoBehaviour {
 			playerShipCued = true;
 			playerShipAnimator.SetTrigger ("triggered");
 		}
-		if (playerShipCued == true) {
+		if (triggered == true) {
 			if( timer > shakerCueTime && shakerCued == false)
 			{
 				shakerCued = true;
