@@ -86,7 +86,7 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
             }
         }
         if (this.lookAtPosition) {
-            this.gameObject.transform.LookAt(this.transform.position);
+            this.gameObject.transform.LookAt(this.targetPos);
         }
     }
     public virtual new System.Collections.IEnumerator Explode() {

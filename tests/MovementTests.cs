@@ -61,9 +61,11 @@ public class MovementTests : SceneTest
 		shared.SetColor("_CoreColor", new Color(1, 1, 1, 1));
 		bolt.boltMesh = Make<Renderer>("mesh").gameObject;
 		bolt.boltMesh.GetComponent<Renderer>().sharedMaterial = shared;
+		bolt.lookAtPosition = true;
 		bolt.go = true;
 		Run(1.02f);
 		Assert.Single(Clones("boom"));
+		Near(V(1, 0, 0), bolt.transform.forward);
 		Run(0.04f);
 		Assert.Equal(3, Clones("boom").Length);
 		Run(0.6f);
