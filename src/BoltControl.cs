@@ -102,7 +102,7 @@ public class BoltControl:MonoBehaviour
 				return;
 			}
 			if(lookAtPosition)
-				gameObject.transform.LookAt(loc);
+				gameObject.transform.LookAt(targetPos);
 			
 		}
 		if(die==_go)
