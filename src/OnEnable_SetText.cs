@@ -20,7 +20,7 @@ public class OnEnable_SetText : MonoBehaviour
 		this.overrideText = string.Empty;
 	}
 
-	public virtual void Start()
+	public virtual void Awake()
 	{
 		if (!textBox)
 		{

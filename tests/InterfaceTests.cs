@@ -382,8 +382,11 @@ public class InterfaceTests : SceneTest
 		set.prefix = "<";
 		set.append = ">";
 		set.strings.Add("x");
+		var own = Make<Text>("own");
+		own.gameObject.AddComponent<OnEnable_SetText>().strings.Add("y");
 		Run();
 		Assert.Equal("<x>", set.textBox.text);
+		Assert.Equal("y", own.text);
 		set.SetOverride("o");
 		Assert.Equal("o", set.textBox.text);
 		set.gameObject.SetActive(false);
