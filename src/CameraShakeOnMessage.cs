@@ -26,7 +26,7 @@ public class CameraShakeOnMessage:MonoBehaviour
 		if(triggered==_yield)
 		{
 			triggered=false;
-			timer=0;
+			_shakeDuration=0;
 			_isShaking=true;
 			_shakeIntensityCurrent=ShakeIntensity;
 		}
