@@ -131,7 +131,7 @@ bool switch_on = (bool)true;
 					}
 					else
 					{
-						float angleZ = flip.transform.localEulerAngles.z + slowFlipSpeed;
+						float angleZ = flip.transform.localEulerAngles.z - slowFlipSpeed;
 						var angles = flip.transform.localEulerAngles;
 						angles.z = angleZ;
 						flip.transform.localEulerAngles = angles;
