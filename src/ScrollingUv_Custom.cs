@@ -14,14 +14,18 @@ public class ScrollingUv_Custom : MonoBehaviour
 
     private float uOffset;
     private float vOffset;
+    private bool ownMat;
 
     // Use this for initialization
     public virtual void Start()
     {
-        // Without an assigned material it takes the renderer's own copy; an assigned scrollMat is
-        // destroyed with this object as well.
+        // Without an assigned material it takes the renderer's own copy, which is destroyed with
+        // this object; an assigned scrollMat is left alone.
         if (!scrollMat)
+        {
             scrollMat = gameObject.GetComponent<Renderer>().material;
+            ownMat = true;
+        }
     }
 
     // Update is called once per frame
@@ -45,7 +49,7 @@ public class ScrollingUv_Custom : MonoBehaviour
 
     public virtual void OnDestroy()
     {
-        if (scrollMat)
+        if (ownMat && scrollMat)
             DestroyImmediate(scrollMat);
     }
 }
