@@ -46,6 +46,7 @@ public class ambientChange:MonoBehaviour
 			// Extra step guarantees progress even when deltaTime is zero.
 			t=((t)+(0.001f));
 		}
+		RenderSettings.ambientLight=Color.Lerp(currentColor,roomColor,curve.Evaluate(1.0f));
 	}
 	public virtual void ambientUpdate () {
 		bool _yield=true;
