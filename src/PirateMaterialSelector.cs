@@ -90,8 +90,9 @@ public partial class PirateMaterialSelector : MonoBehaviour
 				{
 					if (swap.hide)
 					{
-						// Hidden slots get a new copy of hideMaterial, which replaces the instance
-						// that was there.
+						// Hidden slots get a new copy of hideMaterial; the instance that was there is
+						// destroyed.
+						UnityEngine.Object.Destroy(this.mats[swap.slot]);
 						this.mats[swap.slot] = new Material(this.hideMaterial);
 						UnityRuntimeServices.Update(enumerator, swap);
 					}
