@@ -108,6 +108,9 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
         }
     }
     public virtual new void Die() {
+        if ((this.fadeMaterial != null)) {
+            UnityEngine.Object.Destroy(this.fadeMaterial);
+        }
         UnityEngine.Object.Destroy(this.gameObject);
     }
     /// <summary>
