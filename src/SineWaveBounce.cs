@@ -10,10 +10,10 @@ public class SineWaveBounce : UnityEngine.MonoBehaviour {
     public SineWaveBounce() {
         this.doUpdate = true;
     }
-    public virtual new void Start() {
+    public virtual void Start() {
         this.myY = this.transform.localPosition.y;
     }
-    public virtual new void Update() {
+    public virtual void Update() {
         const bool yes = true;
         if ((this.doUpdate == yes)) {
             // A nonzero minY overrides the Start height every frame; a zero minY keeps the Start
@@ -30,6 +30,6 @@ public class SineWaveBounce : UnityEngine.MonoBehaviour {
             this.transform.localPosition = position;
         }
     }
-    public virtual new void Main() {
+    public virtual void Main() {
     }
 }

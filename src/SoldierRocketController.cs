@@ -24,7 +24,7 @@ public class SoldierRocketController : UnityEngine.MonoBehaviour {
     /// The path endpoints are captured once here, so startLoc and targetLoc must be set before the
     /// first frame.
     /// </summary>
-    public virtual new void Start() {
+    public virtual void Start() {
         this.transform.position = this.startLoc;
         this.bounceStart = this.startLoc;
         this.bounceEnd = this.targetLoc;
@@ -33,7 +33,7 @@ public class SoldierRocketController : UnityEngine.MonoBehaviour {
     /// A miss shifts the target 0.5 left or right at even odds. Start copies targetLoc into the
     /// path, so a call after Start moves only the impact spawn, not the flight.
     /// </summary>
-    public virtual new void Init(UnityEngine.Vector3 targetLoca, bool miss) {
+    public virtual void Init(UnityEngine.Vector3 targetLoca, bool miss) {
         this.targetLoc = targetLoca;
         this.isMiss = miss;
         if (this.isMiss) {
@@ -45,7 +45,7 @@ public class SoldierRocketController : UnityEngine.MonoBehaviour {
             }
         }
     }
-    public virtual new void Update() {
+    public virtual void Update() {
         if (this.go) {
             this.debugTimer = (this.debugTimer + UnityEngine.Time.deltaTime);
             // The pivot sits arc units below the chord's midpoint. A smaller arc puts it nearer
@@ -71,10 +71,10 @@ public class SoldierRocketController : UnityEngine.MonoBehaviour {
             }
         }
     }
-    public virtual new void DoExplosionParticle() {
+    public virtual void DoExplosionParticle() {
         UnityEngine.Object.Instantiate(this.myImpactParticle, this.targetLoc, UnityEngine.Quaternion.identity);
         UnityEngine.Object.Destroy(this.gameObject);
     }
-    public virtual new void Main() {
+    public virtual void Main() {
     }
 }

@@ -8,11 +8,11 @@ public class SpewController : UnityEngine.MonoBehaviour {
     /// <summary>
     /// Both systems stay silent until StartSpew.
     /// </summary>
-    public virtual new void Awake() {
+    public virtual void Awake() {
         this.droplets.enableEmission = false;
         this.chunks.enableEmission = false;
     }
-    public virtual new void StartSpew() {
+    public virtual void StartSpew() {
         this.droplets.enableEmission = true;
         this.chunks.enableEmission = true;
         this.droplets.emissionRate = 50;
@@ -22,10 +22,10 @@ public class SpewController : UnityEngine.MonoBehaviour {
     /// Emission stays enabled at rate 0, so live particles finish their lifetime; StartSpew
     /// restores the rate to 50.
     /// </summary>
-    public virtual new void StopSpew() {
+    public virtual void StopSpew() {
         this.droplets.emissionRate = 0;
         this.chunks.emissionRate = 0;
     }
-    public virtual new void Main() {
+    public virtual void Main() {
     }
 }

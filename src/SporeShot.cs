@@ -12,7 +12,7 @@ public class SporeShot : UnityEngine.MonoBehaviour {
     /// <summary>
     /// Drops straight down from one unit above end. It arrives in 0.5 s and then destroys itself.
     /// </summary>
-    public virtual new void Land(UnityEngine.Vector3 end) {
+    public virtual void Land(UnityEngine.Vector3 end) {
         this.landEnd = end;
         this.landStart = end;
         this.landStart.y = (this.landStart.y + 1);
@@ -21,7 +21,7 @@ public class SporeShot : UnityEngine.MonoBehaviour {
     /// <summary>
     /// Ids 1 and 3 drift right and ids 2 and 4 drift left. Any other id rises straight up.
     /// </summary>
-    public virtual new void Launch(int id) {
+    public virtual void Launch(int id) {
         this.isLaunching = true;
         int launchId = id;
         if ((launchId == 1)) {
@@ -43,7 +43,7 @@ public class SporeShot : UnityEngine.MonoBehaviour {
             }
         }
     }
-    public virtual new void Update() {
+    public virtual void Update() {
         const bool yes = true;
         if ((this.isLaunching == yes)) {
             this.launchTimer = (this.launchTimer + UnityEngine.Time.deltaTime);
@@ -71,6 +71,6 @@ public class SporeShot : UnityEngine.MonoBehaviour {
             }
         }
     }
-    public virtual new void Main() {
+    public virtual void Main() {
     }
 }

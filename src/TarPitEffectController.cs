@@ -3,9 +3,9 @@ using System;
 public class TarPitEffectController : UnityEngine.MonoBehaviour {
     public bool doDie;
     public UnityEngine.ParticleSystem myParticle;
-    public virtual new void Start() {
+    public virtual void Start() {
     }
-    public virtual new void Update() {
+    public virtual void Update() {
         const bool yes = true;
         if ((this.doDie == yes)) {
             // Drops 5 per frame, so a rate of 100 fades out in 20 frames.
@@ -18,10 +18,10 @@ public class TarPitEffectController : UnityEngine.MonoBehaviour {
     /// <summary>
     /// Unparented so the pit fades where it lies and outlives its parent.
     /// </summary>
-    public virtual new void TriggerDeath() {
+    public virtual void TriggerDeath() {
         this.transform.parent = null;
         this.doDie = true;
     }
-    public virtual new void Main() {
+    public virtual void Main() {
     }
 }

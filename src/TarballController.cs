@@ -11,12 +11,12 @@ public class TarballController : UnityEngine.MonoBehaviour {
     public bool isDumping;
     public bool testInit;
     public float testTimer;
-    public virtual new void Start() {
+    public virtual void Start() {
     }
     /// <summary>
     /// Resets the particles to short-lived, light ones, then starts growth after 0.1 s.
     /// </summary>
-    public virtual new System.Collections.IEnumerator Init() {
+    public virtual System.Collections.IEnumerator Init() {
         this.myParticle.emissionRate = 0;
         this.myParticle.startLifetime = 0.5F;
         this.myParticle.gravityModifier = 0.1F;
@@ -27,7 +27,7 @@ public class TarballController : UnityEngine.MonoBehaviour {
         this.Begin();
         this.testTimer = 0;
     }
-    public virtual new void Update() {
+    public virtual void Update() {
         const bool yes = true;
         this.testTimer = (this.testTimer + UnityEngine.Time.deltaTime);
         if ((this.isGrowing == yes)) {
@@ -58,20 +58,20 @@ public class TarballController : UnityEngine.MonoBehaviour {
             this.StartCoroutine(this.Init());
         }
     }
-    public virtual new void Begin() {
+    public virtual void Begin() {
         this.myParticle.enableEmission = true;
         this.isGrowing = true;
     }
     /// <summary>
     /// Holds 0.2 s, switches to longer-lived, heavier particles, holds 0.2 s more, then dumps.
     /// </summary>
-    public virtual new System.Collections.IEnumerator Prime() {
+    public virtual System.Collections.IEnumerator Prime() {
         yield return new UnityEngine.WaitForSeconds(0.2F);
         this.myParticle.startLifetime = 0.8F;
         this.myParticle.gravityModifier = 0.8F;
         yield return new UnityEngine.WaitForSeconds(0.2F);
         this.isDumping = true;
     }
-    public virtual new void Main() {
+    public virtual void Main() {
     }
 }

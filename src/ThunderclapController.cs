@@ -15,7 +15,7 @@ public class ThunderclapController : UnityEngine.MonoBehaviour {
     /// Waits idleTime, scales at speed_slow for slowTime, then at speed_fast. With the defaults,
     /// 0.05 of the scale is done after the slow half second, and the remaining 0.95 takes 0.95 s.
     /// </summary>
-    public virtual new System.Collections.IEnumerator Start() {
+    public virtual System.Collections.IEnumerator Start() {
         this.startScale = this.transform.localScale;
         this.scaleSpeed = this.speed_slow;
         yield return new UnityEngine.WaitForSeconds(this.idleTime);
@@ -23,7 +23,7 @@ public class ThunderclapController : UnityEngine.MonoBehaviour {
         yield return new UnityEngine.WaitForSeconds(this.slowTime);
         this.scaleSpeed = this.speed_fast;
     }
-    public virtual new void Update() {
+    public virtual void Update() {
         // The derp < 1 guard keeps DoDestroy from starting twice.
         if ((this.doScale && (this.derp < 1))) {
             this.derp = (this.derp + (UnityEngine.Time.deltaTime * this.scaleSpeed));
@@ -42,6 +42,6 @@ public class ThunderclapController : UnityEngine.MonoBehaviour {
         }
         UnityEngine.Object.Destroy(this.gameObject);
     }
-    public virtual new void Main() {
+    public virtual void Main() {
     }
 }

@@ -19,15 +19,15 @@ public class VPsyker_BeamScript : UnityEngine.MonoBehaviour {
     /// Reading myLine.material in Start gives this renderer its own material copy. That copy is
     /// freed here along with the beam.
     /// </summary>
-    public virtual new void OnDestroy() {
+    public virtual void OnDestroy() {
         if (this.mat) {
             UnityEngine.MonoBehaviour.DestroyImmediate(this.mat);
         }
     }
-    public virtual new void Start() {
+    public virtual void Start() {
         this.mat = this.myLine.material;
     }
-    public virtual new void Update() {
+    public virtual void Update() {
         this.timer = (this.timer + UnityEngine.Time.deltaTime);
         if (!this.fail) {
             // Eases toward 0.2 by a tenth of the remaining gap per frame: 0, 0.02, 0.038, and so
@@ -92,6 +92,6 @@ public class VPsyker_BeamScript : UnityEngine.MonoBehaviour {
             }
         }
     }
-    public virtual new void Main() {
+    public virtual void Main() {
     }
 }

@@ -22,14 +22,14 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
     public UnityEngine.GameObject boltMesh;
     public bool lookAtPosition;
     private float timer;
-    public virtual new void Start() {
+    public virtual void Start() {
         this.derp = 0;
     }
     /// <summary>
     /// Inside FixedUpdate, Time.deltaTime is the fixed step, so the flight advances once per
     /// physics tick.
     /// </summary>
-    public virtual new void FixedUpdate() {
+    public virtual void FixedUpdate() {
         const bool yes = true;
         this.timer = (this.timer + UnityEngine.Time.deltaTime);
         if ((this.go == yes)) {
@@ -89,7 +89,7 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
             this.gameObject.transform.LookAt(this.targetPos);
         }
     }
-    public virtual new System.Collections.IEnumerator Explode() {
+    public virtual System.Collections.IEnumerator Explode() {
         // Makes dieTime count from impact. A miss never gets here, so its dieTime counts from
         // spawn.
         this.dieTime = (this.dieTime + this.timer);
@@ -107,7 +107,7 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
             }
         }
     }
-    public virtual new void Die() {
+    public virtual void Die() {
         if ((this.fadeMaterial != null)) {
             UnityEngine.Object.Destroy(this.fadeMaterial);
         }
@@ -116,13 +116,13 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
     /// <summary>
     /// Restarts progress from startPos but leaves go and die as they are.
     /// </summary>
-    public virtual new void Reset() {
+    public virtual void Reset() {
         this.derp = 0;
         this.transform.position = this.startPos;
         if ((this.myExplosion != null)) {
             UnityEngine.Object.Instantiate(this.myExplosion, this.transform.position, UnityEngine.Quaternion.identity);
         }
     }
-    public virtual new void Main() {
+    public virtual void Main() {
     }
 }

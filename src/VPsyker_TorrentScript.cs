@@ -21,15 +21,15 @@ public class VPsyker_TorrentScript : UnityEngine.MonoBehaviour {
     /// Reading myLine.material in Start gives this renderer its own material copy. That copy is
     /// freed here along with the torrent.
     /// </summary>
-    public virtual new void OnDestroy() {
+    public virtual void OnDestroy() {
         if (this.myMat) {
             UnityEngine.MonoBehaviour.DestroyImmediate(this.myMat);
         }
     }
-    public virtual new void Start() {
+    public virtual void Start() {
         this.myMat = this.myLine.material;
     }
-    public virtual new void Update() {
+    public virtual void Update() {
         this.timer = (this.timer + UnityEngine.Time.deltaTime);
         if (!this.fail) {
             // Eases toward growSize by a tenth of the remaining gap per frame: with 0.3, that is
@@ -91,6 +91,6 @@ public class VPsyker_TorrentScript : UnityEngine.MonoBehaviour {
             }
         }
     }
-    public virtual new void Main() {
+    public virtual void Main() {
     }
 }
