@@ -38,14 +38,13 @@ public class AchievementControl:MonoBehaviour
 	/// with its ironmode variant when isIronmode is set. A negative i awards nothing.
 	/// </summary>
 	public static IEnumerator WinGame (int i, bool isIronmode) {
-		bool a=true;
 		
 		
 		if(i>=0)	
 		{
 			GetAchievement("ACH_WIN_GAME_STANDARD");
 			yield return null;
-			if(isIronmode==a)
+			if(isIronmode==true)
 				GetAchievement("ACH_WIN_IRONMODE_STANDARD");
 		}
 		yield return null;
@@ -53,7 +52,7 @@ public class AchievementControl:MonoBehaviour
 		{
 			GetAchievement("ACH_WIN_GAME_CHALLENGE");
 			yield return null;
-			if(isIronmode==a)
+			if(isIronmode==true)
 				GetAchievement("ACH_WIN_IRONMODE_CHALLENGE");
 		}
 		yield return null;
@@ -61,7 +60,7 @@ public class AchievementControl:MonoBehaviour
 		{
 			GetAchievement("ACH_WIN_GAME_HARDCORE");
 			yield return null;
-			if(isIronmode==a)
+			if(isIronmode==true)
 				GetAchievement("ACH_WIN_IRONMODE_HARDCORE");
 		}
 	}

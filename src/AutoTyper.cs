@@ -72,8 +72,7 @@ public class AutoTyper:MonoBehaviour
 		}
 	}
 	public virtual void Update () {
-		bool _yield=true;
-		if (isHacking == _yield && doCursor == _yield)
+		if (isHacking == true && doCursor == true)
 		{
 			cursorTimer=((cursorTimer)+(Time.deltaTime));
 			// Each blink period the cursor underscore is alternately appended and removed, so

@@ -56,13 +56,12 @@ public class BoltControl:MonoBehaviour
 		bounceEnd=targetPos;
 	}
 	public virtual void FixedUpdate () {
-		bool _go=true;
 		Vector3 loc=default(Vector3);
 		Vector3 control;
 		Vector3 bounceStartCenter;
 		Vector3 bounceEndCenter;
 		timer=((timer)+(Time.deltaTime));
-		if(go==_go)
+		if(go==true)
 		{
 			derp=((derp)+(((Time.deltaTime)*(speedMod))));
 			if(Movement==MovementType.Slerp)
@@ -105,7 +104,7 @@ public class BoltControl:MonoBehaviour
 				gameObject.transform.LookAt(targetPos);
 			
 		}
-		if(die==_go)
+		if(die==true)
 		{
 			if(myLight!=null)
 			{

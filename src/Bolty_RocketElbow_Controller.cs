@@ -45,8 +45,7 @@ public class Bolty_RocketElbow_Controller:MonoBehaviour
 		}
 	}
 	public virtual void Update () {
-		bool _go=true;
-		if(go==_go)
+		if(go==true)
 		{
 			timer=((timer)+(Time.deltaTime));
 			// myParticle must be assigned; it is activated the first moving frame.

@@ -31,7 +31,6 @@ public class BurningShardParticle:MonoBehaviour
 		deathScalar=gameObject.transform.localScale.x;
 	}
 	public virtual void Update () {
-		bool _yield=true;
 		if(!(lifeTimer<=0))
 		{
 			lifeTimer=((lifeTimer)-(Time.deltaTime));
@@ -43,7 +42,7 @@ public class BurningShardParticle:MonoBehaviour
 				doDeath=true;
 			
 		}
-		if(doDeath==_yield)
+		if(doDeath==true)
 		{
 			gameObject.transform.localScale= new Vector3 (deathScalar,deathScalar,deathScalar);
 			// Shrinks 0.01 units per second, so a scale of 0.1 vanishes in 10 seconds.

@@ -32,9 +32,8 @@ public class ButtonDelay:MonoBehaviour
 		StartCoroutine(self_.DoDelay());
 	}
 	public virtual void OnApplicationFocus (  bool focusStatus)  {
-		bool _yield=true;
 		ButtonDelay self_=this;
-		if(delayOnFocus && focusStatus==_yield)
+		if(delayOnFocus && focusStatus==true)
 		{
 			self_.DisableButton();
 		}

@@ -22,8 +22,7 @@ public class CameraShakeOnMessage:MonoBehaviour
 		_cameraBasePos=Vector3.zero;
 	}
 	public virtual void Update () {
-		bool _yield=true;
-		if(triggered==_yield)
+		if(triggered==true)
 		{
 			triggered=false;
 			_shakeDuration=0;

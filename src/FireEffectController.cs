@@ -28,8 +28,7 @@ public class FireEffectController : MonoBehaviour
 
 	public virtual void Update()
 	{
-bool switch_on = (bool)true;
-		if (extinguish == switch_on)
+		if (extinguish == true)
 		{
 			// Fixed steps per frame, so the fade speed depends on frame rate; after about 14
 			// frames the size is roughly halved (0.95^14 ≈ 0.49).

@@ -56,11 +56,10 @@ public class FlickerLight : MonoBehaviour
 
 	public virtual void Update()
 	{
-bool switch_on = (bool)true;
 		if (isActive && (bool)myLight)
 		{
 			// Pulse wins over flicker: enabling pulse clears doFlicker in the same frame.
-			if (doPulse == switch_on)
+			if (doPulse == true)
 			{
 				doFlicker = false;
 				slerpTimer += Time.deltaTime * pulseSpeedMod;
@@ -88,7 +87,7 @@ bool switch_on = (bool)true;
 				if (newRandomColorOnPhase) myLight.color = Color.Lerp(oldColor, newColor, slerpTimer);
 				myLight.intensity = tempIntensity;
 			}
-			if (doFlicker == switch_on)
+			if (doFlicker == true)
 			{
 				doPulse = false;
 				// Each frame moves intensity by up to deltaTime·flickerSpeedMod up or down with

@@ -76,8 +76,7 @@ public class FlipkickController : MonoBehaviour
 
 	public virtual void Update()
 	{
-bool switch_on = (bool)true;
-		if (go == switch_on)
+		if (go == true)
 		{
 			debugTimer += Time.deltaTime;
 			if (doKick)

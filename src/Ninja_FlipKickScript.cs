@@ -54,8 +54,7 @@ public class Ninja_FlipKickScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool active = true;
-		if (this.go == active)
+		if (this.go == true)
 		{
 			if (!this.flip)
 			{

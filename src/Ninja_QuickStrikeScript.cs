@@ -46,8 +46,7 @@ public class Ninja_QuickStrikeScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool active = true;
-		if (this.go == active)
+		if (this.go == true)
 		{
 			if ((bool)this.myParticle)
 			{

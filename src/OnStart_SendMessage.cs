@@ -35,9 +35,8 @@ public class OnStart_SendMessage : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		bool enabledMode = true;
 		OnStart_SendMessage self = this;
-		if (self.useOnEnable == enabledMode)
+		if (self.useOnEnable == true)
 		{
 			self.StartCoroutine(self.SendTheMessage());
 		}

@@ -33,8 +33,7 @@ public class OverwatchEFX_Controller : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool active = true;
-		if (this.go == active)
+		if (this.go == true)
 		{
 			// Covers 20% of the remaining gap per frame; it stops counting as rising within 1 unit
 			// of the target.

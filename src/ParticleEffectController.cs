@@ -18,10 +18,9 @@ public class ParticleEffectController : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool extinguishValue = true;
 		// Fading steps are per frame, not scaled by deltaTime, so how fast it shrinks depends on
 		// frame rate; only the two-second lifetime uses real time.
-		if (extinguish == extinguishValue) {
+		if (extinguish == true) {
 			myParticle.emissionRate -= 0.5f;
 			myParticle.startSize *= 0.95f;
 			if (myLight) {

@@ -14,8 +14,7 @@ public class SineWaveBounce : UnityEngine.MonoBehaviour {
         this.myY = this.transform.localPosition.y;
     }
     public virtual void Update() {
-        const bool yes = true;
-        if ((this.doUpdate == yes)) {
+        if ((this.doUpdate == true)) {
             // A nonzero minY overrides the Start height every frame; a zero minY keeps the Start
             // height.
             if ((this.minY != 0)) {

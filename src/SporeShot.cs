@@ -44,8 +44,7 @@ public class SporeShot : UnityEngine.MonoBehaviour {
         }
     }
     public virtual void Update() {
-        const bool yes = true;
-        if ((this.isLaunching == yes)) {
+        if ((this.isLaunching == true)) {
             this.launchTimer = (this.launchTimer + UnityEngine.Time.deltaTime);
             // The rise is per second, but the x drift is per frame: 0.02 at 60 fps is 1.2 units
             // per second.
@@ -63,7 +62,7 @@ public class SporeShot : UnityEngine.MonoBehaviour {
             }
         }
         // If both flags are set, this Lerp overwrites the launch move.
-        if ((this.isLanding == yes)) {
+        if ((this.isLanding == true)) {
             this.landLerp = (this.landLerp + (UnityEngine.Time.deltaTime * 2));
             this.transform.position = UnityEngine.Vector3.Lerp(this.landStart, this.landEnd, this.landLerp);
             if ((this.landLerp >= 1)) {

@@ -6,8 +6,7 @@ public class TarPitEffectController : UnityEngine.MonoBehaviour {
     public virtual void Start() {
     }
     public virtual void Update() {
-        const bool yes = true;
-        if ((this.doDie == yes)) {
+        if ((this.doDie == true)) {
             // Drops 5 per frame, so a rate of 100 fades out in 20 frames.
             this.myParticle.emissionRate = (this.myParticle.emissionRate - 5);
             if ((this.myParticle.emissionRate <= 0)) {

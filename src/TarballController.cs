@@ -28,9 +28,8 @@ public class TarballController : UnityEngine.MonoBehaviour {
         this.testTimer = 0;
     }
     public virtual void Update() {
-        const bool yes = true;
         this.testTimer = (this.testTimer + UnityEngine.Time.deltaTime);
-        if ((this.isGrowing == yes)) {
+        if ((this.isGrowing == true)) {
             if ((this.pixelCurrent < this.pixelMax)) {
                 this.pixelCurrent = (this.pixelCurrent + this.pixelGrow);
             }
@@ -42,7 +41,7 @@ public class TarballController : UnityEngine.MonoBehaviour {
             }
             this.myParticle.emissionRate = this.pixelCurrent;
         }
-        if ((this.isDumping == yes)) {
+        if ((this.isDumping == true)) {
             // Dumps four times as fast as it grows: 32 per frame empties 800 in 25 frames.
             this.pixelCurrent = (this.pixelCurrent - (this.pixelGrow * 4));
             this.myParticle.emissionRate = this.pixelCurrent;
@@ -51,7 +50,7 @@ public class TarballController : UnityEngine.MonoBehaviour {
             }
         }
         // Inspector toggle that restarts the grow, prime and dump cycle.
-        if ((this.testInit == yes)) {
+        if ((this.testInit == true)) {
             this.testInit = false;
             this.isGrowing = false;
             this.pixelCurrent = 0;

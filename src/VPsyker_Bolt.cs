@@ -30,9 +30,8 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
     /// physics tick.
     /// </summary>
     public virtual void FixedUpdate() {
-        const bool yes = true;
         this.timer = (this.timer + UnityEngine.Time.deltaTime);
-        if ((this.go == yes)) {
+        if ((this.go == true)) {
             // With speedMod 1 the flight takes one second; with 2 it takes half a second.
             this.derp = (this.derp + (UnityEngine.Time.deltaTime * this.speedMod));
             // Slerp treats both positions as vectors from the world origin, so the path bends
@@ -54,14 +53,14 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
                 this.StartCoroutine(this.Explode());
             }
         }
-        if ((this.die == yes)) {
+        if ((this.die == true)) {
             if (((this.myLight != null) && (this.myLight.intensity > 0))) {
                 this.myLight.intensity = (this.myLight.intensity - (UnityEngine.Time.deltaTime * 2));
             }
             // Without a boltMesh, color keeps its default zero alpha, so Die runs as soon as timer
             // passes dieTime.
             if ((this.timer > this.dieTime)) {
-                if ((this.fadeMaterialOnDeath == yes)) {
+                if ((this.fadeMaterialOnDeath == true)) {
                     if ((this.color.a <= 0)) {
                         this.Die();
                     }
@@ -70,7 +69,7 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
                     this.Die();
                 }
             }
-            if (((this.fadeMaterialOnDeath == yes) && this.boltMesh)) {
+            if (((this.fadeMaterialOnDeath == true) && this.boltMesh)) {
                 // Fetched on the first dying tick, which gives the mesh its own material instance.
                 if (!this.fadeMaterial) {
                     this.fadeMaterial = this.boltMesh.GetComponent<UnityEngine.Renderer>().material;

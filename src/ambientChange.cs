@@ -25,10 +25,9 @@ public class ambientChange:MonoBehaviour
 		colorSwap=true;
 	}
 	public virtual void Start () {
-		bool a=true;
 		// Takes the scene's current ambient as the room colour, so ambientUpdate then only changes
 		// the skybox.
-		if(useMapColor==a)
+		if(useMapColor==true)
 			roomColor=RenderSettings.ambientLight;
 		
 	}
@@ -49,9 +48,8 @@ public class ambientChange:MonoBehaviour
 		RenderSettings.ambientLight=Color.Lerp(currentColor,roomColor,curve.Evaluate(1.0f));
 	}
 	public virtual void ambientUpdate () {
-		bool _yield=true;
 		currentColor=RenderSettings.ambientLight;
-		if (colorSwap == _yield && roomColor != currentColor)
+		if (colorSwap == true && roomColor != currentColor)
 		{
 			StartCoroutine(changeColors());
 		}
