@@ -20,22 +20,19 @@ public class ButtonDelay:MonoBehaviour
 		delayOnFocus=true;
 	}
 	public virtual void Awake () {
-		ButtonDelay self_=this;
-		self_.DisableButton();
+		DisableButton();
 	}
 	private void DisableButton () {
-		ButtonDelay self_=this;
 		// The Button is cached on first use; the object must have one.
 		if(!(b))
 			b=gameObject.GetComponent<Button>();
 		b.interactable=false;
-		StartCoroutine(self_.DoDelay());
+		StartCoroutine(DoDelay());
 	}
 	public virtual void OnApplicationFocus (  bool focusStatus)  {
-		ButtonDelay self_=this;
 		if(delayOnFocus && focusStatus==true)
 		{
-			self_.DisableButton();
+			DisableButton();
 		}
 	}
 	private IEnumerator DoDelay () {

@@ -31,7 +31,6 @@ public class CreditsRoll:MonoBehaviour
 		startDelay=2.0f;
 	}
 	public virtual void OnEnable () {
-		CreditsRoll self_=this;
 		if(scrollMe!=0)
 		{
 			float y=startY;
@@ -41,7 +40,7 @@ public class CreditsRoll:MonoBehaviour
 		}
 		if(isFirst)
 			doScroll=false;
-		StartCoroutine(self_.Delay());
+		StartCoroutine(Delay());
 	}
 	public virtual void Update () {
 		if(doScroll && scrollMe!=0)

@@ -36,11 +36,10 @@ public class DEBUG_SpawnEnvironmentProp : MonoBehaviour
 	/// </summary>
 	public virtual void SpawnProps()
 	{
-	DEBUG_SpawnEnvironmentProp self_ = this;
 		if ((bool)prop_0) UnityEngine.Object.Destroy(prop_0);
 		if ((bool)prop_1) UnityEngine.Object.Destroy(prop_1);
 		if ((bool)prop_2) UnityEngine.Object.Destroy(prop_2);
-		self_.StartCoroutine(self_.CreateProps());
+		StartCoroutine(CreateProps());
 	}
 
 	/// <summary>

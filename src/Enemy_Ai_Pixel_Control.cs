@@ -75,10 +75,9 @@ public class Enemy_Ai_Pixel_Control : MonoBehaviour
 
 	public virtual void SM_CombatStart()
 	{
-	Enemy_Ai_Pixel_Control self_ = this;
 		if (enablePixelsOnCombat)
 		{
-			self_.StartCoroutine(self_.PixelsOn());
+			StartCoroutine(PixelsOn());
 		}
 	}
 	/// <summary>

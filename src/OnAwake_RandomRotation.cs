@@ -32,19 +32,17 @@ public class OnAwake_RandomRotation : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		OnAwake_RandomRotation self = this;
-		if (self.Do_OnAwake)
+		if (this.Do_OnAwake)
 		{
-			self.DoRotation();
+			this.DoRotation();
 		}
 	}
 
 	public virtual void OnEnable()
 	{
-		OnAwake_RandomRotation self = this;
-		if (self.Do_OnEnable)
+		if (this.Do_OnEnable)
 		{
-			self.DoRotation();
+			this.DoRotation();
 		}
 	}
 

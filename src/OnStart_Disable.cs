@@ -20,8 +20,7 @@ public class OnStart_Disable : MonoBehaviour
 
 	public virtual void Start()
 	{
-		OnStart_Disable self = this;
-		self.StartCoroutine(self.DoDelay());
+		this.StartCoroutine(this.DoDelay());
 	}
 
 	private IEnumerator DoDelay()

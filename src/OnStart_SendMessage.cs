@@ -26,19 +26,17 @@ public class OnStart_SendMessage : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		OnStart_SendMessage self = this;
-		if (!self.useOnEnable)
+		if (!this.useOnEnable)
 		{
-			self.StartCoroutine(self.SendTheMessage());
+			this.StartCoroutine(this.SendTheMessage());
 		}
 	}
 
 	public virtual void OnEnable()
 	{
-		OnStart_SendMessage self = this;
-		if (self.useOnEnable == true)
+		if (this.useOnEnable == true)
 		{
-			self.StartCoroutine(self.SendTheMessage());
+			this.StartCoroutine(this.SendTheMessage());
 		}
 	}
 

@@ -32,9 +32,8 @@ public class OverchargeController : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		OverchargeController self = this;
-		self.transform.parent = GameObject.Find("BattleBox").transform;
-		self.StartCoroutine(self.DoYoThang());
+		this.transform.parent = GameObject.Find("BattleBox").transform;
+		this.StartCoroutine(this.DoYoThang());
 	}
 
 	public virtual void Update()
