@@ -123,7 +123,7 @@ public class AutoTyper:MonoBehaviour
 				{
 					CoreObject.SendMessage("SM_Boop",SendMessageOptions.DontRequireReceiver);
 				}
-				textBox.text=((textBox.text)+((char) (int) (_chars[i])));
+				textBox.text=((textBox.text)+(_chars[i]));
 				yield return new WaitForSeconds(letterPause);
 				++i;
 			}
@@ -145,7 +145,7 @@ public class AutoTyper:MonoBehaviour
 		int _ic=_chars.Length;
 		while(i<_ic)
 		{
-			textBox.text=((textBox.text)+((char) (int) (_chars[i])));
+			textBox.text=((textBox.text)+(_chars[i]));
 			yield return new WaitForSeconds(letterPause);
 			++i;
 		}

@@ -36,9 +36,9 @@ public class DEBUG_SpawnEnvironmentProp : MonoBehaviour
 	/// </summary>
 	public virtual void SpawnProps()
 	{
-		if ((bool)prop_0) UnityEngine.Object.Destroy(prop_0);
-		if ((bool)prop_1) UnityEngine.Object.Destroy(prop_1);
-		if ((bool)prop_2) UnityEngine.Object.Destroy(prop_2);
+		if (prop_0) UnityEngine.Object.Destroy(prop_0);
+		if (prop_1) UnityEngine.Object.Destroy(prop_1);
+		if (prop_2) UnityEngine.Object.Destroy(prop_2);
 		StartCoroutine(CreateProps());
 	}
 
@@ -50,21 +50,21 @@ public class DEBUG_SpawnEnvironmentProp : MonoBehaviour
 int switch_on = (int)id;
 		if (switch_on == 0)
 		{
-if (prop_0 == (UnityEngine.Object)null)
+if (prop_0 == null)
 {
 SpawnProp(0);
 }
 		}
 		else if (switch_on == 1)
 		{
-if (prop_1 == (UnityEngine.Object)null)
+if (prop_1 == null)
 {
 SpawnProp(1);
 }
 		}
 		else if (switch_on == 2)
 		{
-if (prop_2 == (UnityEngine.Object)null)
+if (prop_2 == null)
 {
 SpawnProp(2);
 }
@@ -82,9 +82,9 @@ SpawnProp(2);
 		{
 			case 0:
 				{
-					if ((bool)propToSpawn_0)
+					if (propToSpawn_0)
 					{
-						if ((bool)prop_0)
+						if (prop_0)
 						{
 							prevProp = prop_0;
 							UnityEngine.Object.Destroy(prevProp);
@@ -99,9 +99,9 @@ SpawnProp(2);
 				}
 			case 1:
 				{
-					if ((bool)propToSpawn_1)
+					if (propToSpawn_1)
 					{
-						if ((bool)prop_1)
+						if (prop_1)
 						{
 							prevProp = prop_1;
 							UnityEngine.Object.Destroy(prevProp);
@@ -114,9 +114,9 @@ SpawnProp(2);
 				}
 			case 2:
 				{
-					if ((bool)propToSpawn_2)
+					if (propToSpawn_2)
 					{
-						if ((bool)prop_2)
+						if (prop_2)
 						{
 							prevProp = prop_2;
 							UnityEngine.Object.Destroy(prevProp);
@@ -138,21 +138,21 @@ SpawnProp(2);
 		yield return null;
 		yield return null;
 		var success = false;
-		if ((bool)propToSpawn_0)
+		if (propToSpawn_0)
 		{
 			prop_0 = UnityEngine.Object.Instantiate<GameObject>(propToSpawn_0);
 			prop_0.transform.parent = slot_0.transform;
 			prop_0.transform.localPosition = Vector3.zero;
 			success = true;
 		}
-		if ((bool)propToSpawn_1)
+		if (propToSpawn_1)
 		{
 			prop_1 = UnityEngine.Object.Instantiate<GameObject>(propToSpawn_1);
 			prop_1.transform.parent = slot_1.transform;
 			prop_1.transform.localPosition = Vector3.zero;
 			success = true;
 		}
-		if ((bool)propToSpawn_2)
+		if (propToSpawn_2)
 		{
 			prop_2 = UnityEngine.Object.Instantiate<GameObject>(propToSpawn_2);
 			prop_2.transform.parent = slot_2.transform;
@@ -175,9 +175,9 @@ SpawnProp(2);
 		propToSpawn_0 = null;
 		propToSpawn_1 = null;
 		propToSpawn_2 = null;
-		if ((bool)prop_0) UnityEngine.Object.Destroy(prop_0);
-		if ((bool)prop_1) UnityEngine.Object.Destroy(prop_1);
-		if ((bool)prop_2) UnityEngine.Object.Destroy(prop_2);
+		if (prop_0) UnityEngine.Object.Destroy(prop_0);
+		if (prop_1) UnityEngine.Object.Destroy(prop_1);
+		if (prop_2) UnityEngine.Object.Destroy(prop_2);
 	}
 
 	public virtual void Main()

@@ -15,7 +15,7 @@ public class Destroy_OnDeath : MonoBehaviour
 	/// </summary>
 	public virtual void SM_DoDeathDestroy()
 	{
-		if ((bool)pSystem)
+		if (pSystem)
 		{
 			ParticleSystem.EmissionModule emission = pSystem.emission;
 			emission.enabled = false;

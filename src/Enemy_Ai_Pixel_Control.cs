@@ -60,7 +60,7 @@ public class Enemy_Ai_Pixel_Control : MonoBehaviour
 	/// </summary>
 	public virtual void PlayPixelAnim(string s)
 	{
-		if ((bool)pixelContainer)
+		if (pixelContainer)
 		{
 			pixelContainer.SetActive(true);
 			if (detachPixelContainerOnPlay) pixelContainer.transform.SetParent(null);
@@ -69,7 +69,7 @@ public class Enemy_Ai_Pixel_Control : MonoBehaviour
 		Animator[] animatorArray = myPixels;
 		for (int itemArray = animatorArray.Length; i < itemArray; i++)
 		{
-			if ((bool)animatorArray[i]) animatorArray[i].Play(s);
+			if (animatorArray[i]) animatorArray[i].Play(s);
 		}
 	}
 
@@ -89,7 +89,7 @@ public class Enemy_Ai_Pixel_Control : MonoBehaviour
 		GameObject[] gameObjectArray = enableThese;
 		for (int itemArray = gameObjectArray.Length; i < itemArray; i++)
 		{
-			if ((bool)gameObjectArray[i]) gameObjectArray[i].SetActive(true);
+			if (gameObjectArray[i]) gameObjectArray[i].SetActive(true);
 		}
 		int i_1 = 0;
 		Animator[] animatorArray = myPixels;
@@ -110,7 +110,7 @@ public class Enemy_Ai_Pixel_Control : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator SM_Die()
 	{
-		if (myParticle != (UnityEngine.Object)null)
+		if (myParticle != null)
 		{
 			ParticleSystem.EmissionModule emission = myParticle.emission;
 			emission.enabled = false;
@@ -126,7 +126,7 @@ public class Enemy_Ai_Pixel_Control : MonoBehaviour
 			animatorArray[i].gameObject.AddComponent<ParticleCleaner>();
 			// A random point within one unit on each axis, so each pixel is pushed in a different
 			// direction.
-			offset = new Vector3(UnityEngine.Random.Range((float)-1f, (float)1f), UnityEngine.Random.Range((float)-1f, (float)1f), UnityEngine.Random.Range((float)-1f, (float)1f));
+			offset = new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f));
 			animatorArray[i].gameObject.GetComponent<Rigidbody>().AddExplosionForce(power, animatorArray[i].transform.position + offset, radius, upPower);
 			// About 0.01 s between pixels, at most one per frame, so the burst ripples through the
 			// body.

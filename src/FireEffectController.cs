@@ -23,7 +23,7 @@ public class FireEffectController : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		if ((bool)myLight) lightIntensityMax = myLight.intensity;
+		if (myLight) lightIntensityMax = myLight.intensity;
 	}
 
 	public virtual void Update()
@@ -34,7 +34,7 @@ public class FireEffectController : MonoBehaviour
 			// frames the size is roughly halved (0.95^14 ≈ 0.49).
 			myParticle.emissionRate = myParticle.emissionRate - 0.5f;
 			myParticle.startSize = myParticle.startSize * 0.95f;
-			if ((bool)myLight) myLight.intensity = myLight.intensity - 0.01f;
+			if (myLight) myLight.intensity = myLight.intensity - 0.01f;
 			timer += Time.deltaTime;
 			// The object is removed about 2 seconds after extinguishing began, whatever is left of
 			// the fade.
@@ -45,10 +45,10 @@ public class FireEffectController : MonoBehaviour
 		}
 		else
 		{
-			if ((bool)myLight)
+			if (myLight)
 			{
 				// A random walk of ±0.1 per frame, kept between 0.1 and the starting intensity.
-				myLight.intensity = myLight.intensity + UnityEngine.Random.Range((float)-0.1f, (float)0.1f);
+				myLight.intensity = myLight.intensity + UnityEngine.Random.Range(-0.1f, 0.1f);
 				if (myLight.intensity < 0.1f)
 				{
 					myLight.intensity = 0.1f;

@@ -42,7 +42,7 @@ public class FlickerLight : MonoBehaviour
 		targetIntensity.x = minIntensity;
 		targetIntensity.y = maxIntensity;
 		if (!myLight) myLight = gameObject.GetComponent<Light>();
-		if ((bool)myLight)
+		if (myLight)
 		{
 			if (randomLightColors != null && randomLightColors.Length > 0)
 			{
@@ -50,13 +50,13 @@ public class FlickerLight : MonoBehaviour
 				oldColor = myLight.color;
 				newColor = myLight.color;
 			}
-			if ((bool)particle) particle.startColor = myLight.color;
+			if (particle) particle.startColor = myLight.color;
 		}
 	}
 
 	public virtual void Update()
 	{
-		if (isActive && (bool)myLight)
+		if (isActive && myLight)
 		{
 			// Pulse wins over flicker: enabling pulse clears doFlicker in the same frame.
 			if (doPulse == true)
@@ -71,7 +71,7 @@ public class FlickerLight : MonoBehaviour
 					temp = targetIntensity.x;
 					targetIntensity.x = targetIntensity.y;
 					targetIntensity.y = temp;
-					if (newRandomColorOnPhase && (bool)myLight)
+					if (newRandomColorOnPhase && myLight)
 					{
 						if (randomLightColors != null && randomLightColors.Length > 0)
 						{
@@ -80,7 +80,7 @@ public class FlickerLight : MonoBehaviour
 						}
 						// The particle takes the light's current colour, which is the old colour
 						// at the moment of the swap.
-						if ((bool)particle) particle.startColor = myLight.color;
+						if (particle) particle.startColor = myLight.color;
 					}
 				}
 				tempIntensity = Mathf.Lerp(targetIntensity.x, targetIntensity.y, slerpTimer);

@@ -97,7 +97,7 @@ public class FlipkickController : MonoBehaviour
 				}
 				// The frame stops here so the flip begins cleanly next frame with derp reset and
 				// targetLoc moved to the flip's position.
-				if ((double)derp >= 1)
+				if (derp >= 1)
 				{
 					kickParticle.enableEmission = false;
 					derp = 0;
@@ -155,7 +155,7 @@ public class FlipkickController : MonoBehaviour
 					}
 				}
 				// The whole effect removes itself once the flip finishes.
-				if ((double)derp >= 1)
+				if (derp >= 1)
 				{
 					derp = 0;
 					doFlip = false;

@@ -39,9 +39,9 @@ public class FollowTransform : MonoBehaviour
 	{
 		// Each axis is copied separately, so a cleared flag leaves that coordinate where it is;
 		// the offset is added per axis.
-		if ((bool)targetTransform)
+		if (targetTransform)
 		{
-			if ((bool)thisTransform)
+			if (thisTransform)
 			{
 				if (X)
 				{
@@ -100,7 +100,7 @@ public class FollowTransform : MonoBehaviour
 			else
 			{
 				// This branch runs only when the cached transform is gone.
-				if ((bool)thisRectTransform)
+				if (thisRectTransform)
 				{
 					if (X)
 					{
@@ -163,11 +163,11 @@ public class FollowTransform : MonoBehaviour
 			if (destroyIfNullTarget) UnityEngine.Object.Destroy(gameObject);
 		}
 		// The rotation is copied only after the position, and only while both transforms exist.
-		if (faceForward && (bool)targetTransform && (bool)thisTransform)
+		if (faceForward && targetTransform && thisTransform)
 		{
 			thisTransform.forward = targetTransform.forward;
 		}
-		if (matchLocalRotation && (bool)targetTransform && (bool)thisTransform)
+		if (matchLocalRotation && targetTransform && thisTransform)
 		{
 			thisTransform.localEulerAngles = targetTransform.localEulerAngles;
 		}

@@ -21,7 +21,7 @@ public class NinjaFlurryController : MonoBehaviour
 		{
 			anim = this.gameObject.GetComponent<Animator>();
 		}
-		if ((bool)anim)
+		if (anim)
 		{
 			// Random.Range with int bounds excludes the max, so every pose index is reachable; an
 			// empty array throws.
@@ -35,7 +35,7 @@ public class NinjaFlurryController : MonoBehaviour
 		{
 			anim = this.gameObject.GetComponent<Animator>();
 		}
-		if ((bool)anim)
+		if (anim)
 		{
 			// i is not range-checked against specialPoses.
 			anim.Play(specialPoses[i]);

@@ -58,7 +58,7 @@ public class Ninja_FlipKickScript : MonoBehaviour
 		{
 			if (!this.flip)
 			{
-				if ((bool)this.myParticle)
+				if (this.myParticle)
 				{
 					this.myParticle.enableEmission = true;
 				}

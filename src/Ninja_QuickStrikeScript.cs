@@ -48,7 +48,7 @@ public class Ninja_QuickStrikeScript : MonoBehaviour
 	{
 		if (this.go == true)
 		{
-			if ((bool)this.myParticle)
+			if (this.myParticle)
 			{
 				this.myParticle.enableEmission = true;
 			}

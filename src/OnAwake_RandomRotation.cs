@@ -77,7 +77,7 @@ public class OnAwake_RandomRotation : MonoBehaviour
 		{
 			this.anim = this.gameObject.GetComponent<Animator>();
 		}
-		if ((bool)this.anim)
+		if (this.anim)
 		{
 			this.anim.enabled = true;
 		}

@@ -39,7 +39,7 @@ public class OnEnable_SetText : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		if ((bool)textBox)
+		if (textBox)
 		{
 			// An override takes precedence and is used once; with no override and an empty list,
 			// the text is left unchanged.

@@ -40,7 +40,7 @@ public class OnStart_Disable : MonoBehaviour
 			{
 				// Destroyed or missing entries are skipped by the Unity null check.
 				Behaviour value = (Behaviour)current;
-				if ((bool)value)
+				if (value)
 				{
 					value.enabled = false;
 					UnityRuntimeServices.Update(enumerator, value);

@@ -45,7 +45,7 @@ public class OnStart_SendMessage : MonoBehaviour
 		if (!(delay <= 0)) yield return new WaitForSeconds(delay);
 		// Without a target or message nothing is sent and the component is never destroyed, even
 		// with destroyOnSend.
-		if ((bool)target && message != string.Empty)
+		if (target && message != string.Empty)
 		{
 			if (argument == string.Empty)
 			{

@@ -104,7 +104,7 @@ public partial class PirateMaterialSelector : MonoBehaviour
 				}
 			}
 		}
-		if ((bool)this.gameObject && (bool)option.sprite)
+		if (this.gameObject && option.sprite)
 		{
 			this.gameObject.SendMessage("SetBattleSprite", option.sprite, SendMessageOptions.DontRequireReceiver);
 		}
@@ -122,7 +122,7 @@ public partial class PirateMaterialSelector : MonoBehaviour
 			int count = materials.Length;
 			while (i < count)
 			{
-				if ((bool)materials[i])
+				if (materials[i])
 				{
 					UnityEngine.Object.DestroyImmediate(materials[i]);
 				}
