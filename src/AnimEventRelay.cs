@@ -3,8 +3,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Forwards an animation event's string parameter to target as a message name; float and int
-/// parameters are read but not sent.
+/// Forwards an animation event's string parameter to target as a message name.
 /// </summary>
 [System.Serializable]
 public class AnimEventRelay:MonoBehaviour
@@ -12,8 +11,6 @@ public class AnimEventRelay:MonoBehaviour
 	public GameObject target;
 	public virtual void MyAnimationEventHandler (  AnimationEvent animationEvent)  {
 		string stringParam=animationEvent.stringParameter;
-		float floatParam=animationEvent.floatParameter;
-		int intParam=animationEvent.intParameter;
 		if(target)
 			target.SendMessage(stringParam,SendMessageOptions.DontRequireReceiver);
 		

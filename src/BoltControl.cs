@@ -86,7 +86,6 @@ public class BoltControl:MonoBehaviour
 						bounceStartCenter=((bounceStartCenter)-(new Vector3 (0,arc,0)));
 						bounceEndCenter=((bounceStart)-(bounceStartCenter));
 						control=((bounceEnd)-(bounceStartCenter));
-						loc=new Vector3 (0,0,0);
 						loc=Vector3.Slerp(bounceEndCenter,control,derp);
 						loc=((loc)+(bounceStartCenter));
 						this.transform.position=loc;

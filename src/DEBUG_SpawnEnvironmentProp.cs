@@ -47,22 +47,21 @@ public class DEBUG_SpawnEnvironmentProp : MonoBehaviour
 	/// </summary>
 	public virtual void CheckPropInSlot(int id)
 	{
-int switch_on = (int)id;
-		if (switch_on == 0)
+		if (id == 0)
 		{
 if (prop_0 == null)
 {
 SpawnProp(0);
 }
 		}
-		else if (switch_on == 1)
+		else if (id == 1)
 		{
 if (prop_1 == null)
 {
 SpawnProp(1);
 }
 		}
-		else if (switch_on == 2)
+		else if (id == 2)
 		{
 if (prop_2 == null)
 {

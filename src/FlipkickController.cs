@@ -55,19 +55,16 @@ public class FlipkickController : MonoBehaviour
 		}
 		else
 		{
-			float kickScaleX = -kick.transform.localScale.x;
 			var kickScale = kick.transform.localScale;
-			kickScale.x = kickScaleX;
+			kickScale.x = -kickScale.x;
 			kick.transform.localScale = kickScale;
-			float flipScaleX = -flip.transform.localScale.x;
 			var flipScale = flip.transform.localScale;
-			flipScale.x = flipScaleX;
+			flipScale.x = -flipScale.x;
 			flip.transform.localScale = flipScale;
 			startLoc = kick.transform.position + new Vector3(-offset, 0, 0);
 			kick.transform.position = startLoc;
-			int flipAngleZ = 300;
 			var flipAngles = flip.transform.localEulerAngles;
-			flipAngles.z = flipAngleZ;
+			flipAngles.z = 300;
 			flip.transform.localEulerAngles = flipAngles;
 			// Negated so the fast part of the flip spins the opposite way when mirrored.
 			flipSpeed = -flipSpeed;

@@ -23,7 +23,6 @@ public class Ninja_FlipKickScript : MonoBehaviour
 		this.moveSpeedMod = 0.1f;
 		this.dieTime = 2f;
 		this.offset = 3.5f;
-		return;
 	}
 
 	private float derp;
@@ -42,9 +41,8 @@ public class Ninja_FlipKickScript : MonoBehaviour
 		else
 		{
 			// Mirrored variant: negating scale.x flips the sprite before the same drop is set up.
-			float flippedX = -this.transform.localScale.x;
 			Vector3 scale = this.transform.localScale;
-			scale.x = flippedX;
+			scale.x = -scale.x;
 			this.transform.localScale = scale;
 			this.targetLoc = this.transform.position;
 			this.startLoc = this.targetLoc + new Vector3(0f, this.offset, 0f);

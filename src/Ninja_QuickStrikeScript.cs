@@ -21,7 +21,6 @@ public class Ninja_QuickStrikeScript : MonoBehaviour
 		this.moveSpeedMod = 0.1f;
 		this.dieTime = 2f;
 		this.offset = 3.5f;
-		return;
 	}
 
 	public virtual void Start()
@@ -30,17 +29,16 @@ public class Ninja_QuickStrikeScript : MonoBehaviour
 		{
 			// Enters from offset units on one side and travels 2 * offset to end offset units past
 			// the spawn point.
-			this.targetLoc = this.transform.position + new Vector3(0f - this.offset, 0f, 0f);
+			this.targetLoc = this.transform.position + new Vector3(-this.offset, 0f, 0f);
 			this.transform.position = this.transform.position + new Vector3(this.offset, 0f, 0f);
 		}
 		else
 		{
-			float flippedX = -this.transform.localScale.x;
 			Vector3 scale = this.transform.localScale;
-			scale.x = flippedX;
+			scale.x = -scale.x;
 			this.transform.localScale = scale;
 			this.targetLoc = this.transform.position + new Vector3(this.offset, 0f, 0f);
-			this.transform.position = this.transform.position + new Vector3(0f - this.offset, 0f, 0f);
+			this.transform.position = this.transform.position + new Vector3(-this.offset, 0f, 0f);
 		}
 	}
 

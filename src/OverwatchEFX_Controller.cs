@@ -23,9 +23,8 @@ public class OverwatchEFX_Controller : MonoBehaviour
 	{
 		// The local Y is reset to 0 first, so targetY is always targetYOffset (100) in local
 		// space.
-		int startY = 0;
 		Vector3 position = this.transform.localPosition;
-		position.y = startY;
+		position.y = 0;
 		this.transform.localPosition = position;
 		this.targetY = this.transform.localPosition.y + this.targetYOffset;
 		this.StartCoroutine(this.Prep());

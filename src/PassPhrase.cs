@@ -54,16 +54,15 @@ public class PassPhrase : MonoBehaviour
 	private string iGetWord(int index)
 	{
 		string word = string.Empty;
-		int wordIndex = index;
-		if (wordIndex == 1)
+		if (index == 1)
 		{
 			word = this._wordOne;
 		}
-		else if (wordIndex == 2)
+		else if (index == 2)
 		{
 			word = this._wordTwo;
 		}
-		else if (wordIndex == 3)
+		else if (index == 3)
 		{
 			word = this._wordThree;
 		}
@@ -86,8 +85,7 @@ public class PassPhrase : MonoBehaviour
 		string result = "null";
 		string[] words = null;
 		int c = 0;
-		int wordIndex = index;
-		if (wordIndex == 1)
+		if (index == 1)
 		{
 			words = new string[Extensions.get_length(this.wordOne)];
 			for (c = 0; c < Extensions.get_length(words); c++)
@@ -95,7 +93,7 @@ public class PassPhrase : MonoBehaviour
 				words[c] = this.wordOne[c];
 			}
 		}
-		else if (wordIndex == 2)
+		else if (index == 2)
 		{
 			words = new string[Extensions.get_length(this.wordTwo)];
 			for (c = 0; c < Extensions.get_length(words); c++)
@@ -103,7 +101,7 @@ public class PassPhrase : MonoBehaviour
 				words[c] = this.wordTwo[c];
 			}
 		}
-		else if (wordIndex == 3)
+		else if (index == 3)
 		{
 			words = new string[Extensions.get_length(this.wordThree)];
 			for (c = 0; c < Extensions.get_length(words); c++)

@@ -56,8 +56,7 @@ public class SoldierRocketController : UnityEngine.MonoBehaviour {
             UnityEngine.Vector3 toCenter = (this.bounceEnd - arcCenter);
             // speed is flight fractions per second: 1 flies for one second, 2 for half a second.
             this.derp = (this.derp + (UnityEngine.Time.deltaTime * this.speed));
-            UnityEngine.Vector3 point = new UnityEngine.Vector3(0, 0, 0);
-            point = UnityEngine.Vector3.Slerp(fromCenter, toCenter, this.derp);
+            UnityEngine.Vector3 point = UnityEngine.Vector3.Slerp(fromCenter, toCenter, this.derp);
             point = (point + arcCenter);
             if (this.lookAtPosition) {
                 this.gameObject.transform.LookAt(point);

@@ -23,20 +23,19 @@ public class SporeShot : UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void Launch(int id) {
         this.isLaunching = true;
-        int launchId = id;
-        if ((launchId == 1)) {
+        if ((id == 1)) {
             this.launchX = 0.02F;
         }
         else {
-            if ((launchId == 2)) {
+            if ((id == 2)) {
                 this.launchX = -0.02F;
             }
             else {
-                if ((launchId == 3)) {
+                if ((id == 3)) {
                     this.launchX = 0.02F;
                 }
                 else {
-                    if ((launchId == 4)) {
+                    if ((id == 4)) {
                         this.launchX = -0.02F;
                     }
                 }

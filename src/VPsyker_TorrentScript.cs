@@ -83,8 +83,7 @@ public class VPsyker_TorrentScript : UnityEngine.MonoBehaviour {
                     float offsetY = UnityEngine.Random.Range(0, this.beamYMod);
                     float x = (this.mySource.transform.position.x + ((dx * (i / 10F)) + offsetX));
                     float y = (this.mySource.transform.position.y + ((dy * (i / 10F)) + offsetY));
-                    UnityEngine.Vector3 point;
-                    point = new UnityEngine.Vector3(x, y, (this.mySource.transform.position.z + (dz * (i / 10F))));
+                    UnityEngine.Vector3 point = new UnityEngine.Vector3(x, y, (this.mySource.transform.position.z + (dz * (i / 10F))));
                     this.myLine.SetPosition(i, point);
                     i++;
                 }

@@ -186,7 +186,5 @@ namespace UnityEngine
 	public sealed class AnimationEvent
 	{
 		public string stringParameter { get; set; }
-		public float floatParameter { get; set; }
-		public int intParameter { get; set; }
 	}
 }
