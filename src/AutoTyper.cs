@@ -52,15 +52,10 @@ public class AutoTyper:MonoBehaviour
 			else
 			{
 				textBox.text=word;
-				int _i=0;
-				GameObject[] _items=enableWhenComplete;
-				int _ic=_items.Length;
-				for(;
-				_i < _ic;
-				++_i)
+				foreach(GameObject item in enableWhenComplete)
 				{
-					if(_items[_i])
-						_items[_i].SetActive(true);
+					if(item)
+						item.SetActive(true);
 				}
 				
 			}
@@ -107,25 +102,20 @@ public class AutoTyper:MonoBehaviour
 	/// Stop.
 	/// </summary>
 	public virtual IEnumerator DoHackingTyper (string t) {
-		char[] _chars;
 		if(!(isHackTyping))
 		{
 			isHackTyping=true;
 			textBox.text=string.Empty;
 			if(!(startDelay<=0))
 				yield return new WaitForSeconds(startDelay);
-			int i=0;
-			_chars=t.ToCharArray();
-			int _ic=_chars.Length;
-			while(i<_ic)
+			foreach(char letter in t)
 			{
 				if(CoreObject!=null)
 				{
 					CoreObject.SendMessage("SM_Boop",SendMessageOptions.DontRequireReceiver);
 				}
-				textBox.text=((textBox.text)+(_chars[i]));
+				textBox.text=((textBox.text)+(letter));
 				yield return new WaitForSeconds(letterPause);
-				++i;
 			}
 			// Sets the full string so the cursor blink starts from the exact text.
 			textBox.text=t;
@@ -137,17 +127,12 @@ public class AutoTyper:MonoBehaviour
 		}
 	}
 	public virtual IEnumerator TypeText () {
-		char[] _chars;
 		if(!(startDelay<=0))
 			yield return new WaitForSeconds(startDelay);
-		int i=0;
-		_chars=word.ToCharArray();
-		int _ic=_chars.Length;
-		while(i<_ic)
+		foreach(char letter in word)
 		{
-			textBox.text=((textBox.text)+(_chars[i]));
+			textBox.text=((textBox.text)+(letter));
 			yield return new WaitForSeconds(letterPause);
-			++i;
 		}
 		// The extra text is only appended when a positive end delay is set.
 		if(!(endExtraDelay<=0))
@@ -155,15 +140,10 @@ public class AutoTyper:MonoBehaviour
 			yield return new WaitForSeconds(endExtraDelay);
 			textBox.text=((textBox.text)+(endExtraText));
 		}
-		int _i=0;
-		GameObject[] _items=enableWhenComplete;
-		int _itemCount=_items.Length;
-		for(;
-		_i < _itemCount;
-		++_i)
+		foreach(GameObject item in enableWhenComplete)
 		{
-			if(_items[_i])
-				_items[_i].SetActive(true);
+			if(item)
+				item.SetActive(true);
 		}
 		
 	}

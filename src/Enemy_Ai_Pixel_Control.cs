@@ -37,11 +37,9 @@ public class Enemy_Ai_Pixel_Control : MonoBehaviour
 		Animator item = null;
 		if (disablePixelsOnAwake)
 		{
-			int i = 0;
-			Animator[] animatorArray = myPixels;
-			for (int itemArray = animatorArray.Length; i < itemArray; i++)
+			foreach (Animator pixel in myPixels)
 			{
-				animatorArray[i].gameObject.SetActive(false);
+				pixel.gameObject.SetActive(false);
 			}
 		}
 		// Swaps each slot with a random one so pixels switch on and burst in a random order. The
@@ -65,11 +63,9 @@ public class Enemy_Ai_Pixel_Control : MonoBehaviour
 			pixelContainer.SetActive(true);
 			if (detachPixelContainerOnPlay) pixelContainer.transform.SetParent(null);
 		}
-		int i = 0;
-		Animator[] animatorArray = myPixels;
-		for (int itemArray = animatorArray.Length; i < itemArray; i++)
+		foreach (Animator pixel in myPixels)
 		{
-			if (animatorArray[i]) animatorArray[i].Play(s);
+			if (pixel) pixel.Play(s);
 		}
 	}
 
@@ -85,22 +81,16 @@ public class Enemy_Ai_Pixel_Control : MonoBehaviour
 	/// </summary>
 	private IEnumerator PixelsOn()
 	{
-		int i = 0;
-		GameObject[] gameObjectArray = enableThese;
-		for (int itemArray = gameObjectArray.Length; i < itemArray; i++)
+		foreach (GameObject enableThis in enableThese)
 		{
-			if (gameObjectArray[i]) gameObjectArray[i].SetActive(true);
+			if (enableThis) enableThis.SetActive(true);
 		}
-		int i_1 = 0;
-		Animator[] animatorArray = myPixels;
-		int itemArray_1 = animatorArray.Length;
-		while (i_1 < itemArray_1)
+		foreach (Animator pixel in myPixels)
 		{
 			// Unlike the loop in PlayPixelAnim, this one has no null check, so a destroyed pixel
 			// throws here.
-			animatorArray[i_1].gameObject.SetActive(true);
+			pixel.gameObject.SetActive(true);
 			yield return null;
-			i_1++;
 		}
 	}
 
@@ -115,23 +105,19 @@ public class Enemy_Ai_Pixel_Control : MonoBehaviour
 			ParticleSystem.EmissionModule emission = myParticle.emission;
 			emission.enabled = false;
 		}
-		int i = 0;
-		Animator[] animatorArray = myPixels;
-		int itemArray = animatorArray.Length;
-		while (i < itemArray)
+		foreach (Animator pixel in myPixels)
 		{
-			animatorArray[i].enabled = false;
-			animatorArray[i].gameObject.AddComponent<Rigidbody>();
-			animatorArray[i].gameObject.AddComponent<SphereCollider>();
-			animatorArray[i].gameObject.AddComponent<ParticleCleaner>();
+			pixel.enabled = false;
+			pixel.gameObject.AddComponent<Rigidbody>();
+			pixel.gameObject.AddComponent<SphereCollider>();
+			pixel.gameObject.AddComponent<ParticleCleaner>();
 			// A random point within one unit on each axis, so each pixel is pushed in a different
 			// direction.
 			offset = new Vector3(UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f), UnityEngine.Random.Range(-1f, 1f));
-			animatorArray[i].gameObject.GetComponent<Rigidbody>().AddExplosionForce(power, animatorArray[i].transform.position + offset, radius, upPower);
+			pixel.gameObject.GetComponent<Rigidbody>().AddExplosionForce(power, pixel.transform.position + offset, radius, upPower);
 			// About 0.01 s between pixels, at most one per frame, so the burst ripples through the
 			// body.
 			yield return new WaitForSeconds(0.01f);
-			i++;
 		}
 	}
 

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class NinjaFlurryController : MonoBehaviour
@@ -25,7 +22,7 @@ public class NinjaFlurryController : MonoBehaviour
 		{
 			// Random.Range with int bounds excludes the max, so every pose index is reachable; an
 			// empty array throws.
-			anim.Play(poses[UnityEngine.Random.Range(0, Extensions.get_length(poses))]);
+			anim.Play(poses[UnityEngine.Random.Range(0, poses.Length)]);
 		}
 	}
 

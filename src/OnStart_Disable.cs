@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class OnStart_Disable : MonoBehaviour
@@ -29,22 +27,12 @@ public class OnStart_Disable : MonoBehaviour
 		// least one frame.
 		if (!(delay <= 0)) yield return new WaitForSeconds(delay);
 		yield return null;
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(disableTheseBehaviours);
-		while (enumerator.MoveNext())
+		foreach (Behaviour value in disableTheseBehaviours)
 		{
-			object current = enumerator.Current;
-			if (!(current is Behaviour))
+			// Destroyed or missing entries are skipped by the Unity null check.
+			if (value)
 			{
-				current = RuntimeServices.Coerce(current, typeof(Behaviour));
-			}
-			{
-				// Destroyed or missing entries are skipped by the Unity null check.
-				Behaviour value = (Behaviour)current;
-				if (value)
-				{
-					value.enabled = false;
-					UnityRuntimeServices.Update(enumerator, value);
-				}
+				value.enabled = false;
 			}
 		}
 		if (this.disableAndDestroy)

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class OverchargeController : MonoBehaviour
@@ -49,36 +47,28 @@ public class OverchargeController : MonoBehaviour
 	{
 		// With the defaults and 3 charge parts: 1 + 1.5 + 1 + 1 = 4.5 s before destruction.
 		yield return new WaitForSeconds(deployTime);
-		for (int i = 0; i < Extensions.get_length(chargeParts); i++)
+		for (int i = 0; i < chargeParts.Length; i++)
 		{
 			chargeParts[i].gameObject.SetActive(true);
 			yield return new WaitForSeconds(chargeTickTime);
 		}
-		ParticleSystem[] particles = batteryParts;
-		int num = particles.Length;
-		for (int j = 0; j < num; j++)
+		foreach (ParticleSystem part in batteryParts)
 		{
 			// A negative start speed (-0.5) makes particles move back toward their emitter.
-			particles[j].startSpeed = this.streamSpeed;
+			part.startSpeed = this.streamSpeed;
 		}
-		particles = chargeParts;
-		num = particles.Length;
-		for (int k = 0; k < num; k++)
+		foreach (ParticleSystem part in chargeParts)
 		{
-			particles[k].startSpeed = this.streamSpeed;
+			part.startSpeed = this.streamSpeed;
 		}
 		yield return new WaitForSeconds(streamTime);
-		particles = batteryParts;
-		num = particles.Length;
-		for (int l = 0; l < num; l++)
+		foreach (ParticleSystem part in batteryParts)
 		{
-			particles[l].enableEmission = false;
+			part.enableEmission = false;
 		}
-		particles = chargeParts;
-		num = particles.Length;
-		for (int m = 0; m < num; m++)
+		foreach (ParticleSystem part in chargeParts)
 		{
-			particles[m].enableEmission = false;
+			part.enableEmission = false;
 		}
 		yield return new WaitForSeconds(destroyTime);
 		UnityEngine.Object.Destroy(this.gameObject);

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class PassPhrase : MonoBehaviour
@@ -33,9 +30,9 @@ public class PassPhrase : MonoBehaviour
 	private string iGenPassPhrase()
 	{
 		this.passPhrase = string.Empty;
-		this._wordOne = this.wordOne[UnityEngine.Random.Range(0, Extensions.get_length(this.wordOne))];
-		this._wordTwo = this.wordTwo[UnityEngine.Random.Range(0, Extensions.get_length(this.wordTwo))];
-		this._wordThree = this.wordThree[UnityEngine.Random.Range(0, Extensions.get_length(this.wordThree))];
+		this._wordOne = this.wordOne[UnityEngine.Random.Range(0, this.wordOne.Length)];
+		this._wordTwo = this.wordTwo[UnityEngine.Random.Range(0, this.wordTwo.Length)];
+		this._wordThree = this.wordThree[UnityEngine.Random.Range(0, this.wordThree.Length)];
 		// Words are joined without separators; for example, "Red" + "Fox" + "Run" gives
 		// "RedFoxRun".
 		this.passPhrase = this._wordOne + this._wordTwo + this._wordThree;
@@ -87,24 +84,24 @@ public class PassPhrase : MonoBehaviour
 		int c = 0;
 		if (index == 1)
 		{
-			words = new string[Extensions.get_length(this.wordOne)];
-			for (c = 0; c < Extensions.get_length(words); c++)
+			words = new string[this.wordOne.Length];
+			for (c = 0; c < words.Length; c++)
 			{
 				words[c] = this.wordOne[c];
 			}
 		}
 		else if (index == 2)
 		{
-			words = new string[Extensions.get_length(this.wordTwo)];
-			for (c = 0; c < Extensions.get_length(words); c++)
+			words = new string[this.wordTwo.Length];
+			for (c = 0; c < words.Length; c++)
 			{
 				words[c] = this.wordTwo[c];
 			}
 		}
 		else if (index == 3)
 		{
-			words = new string[Extensions.get_length(this.wordThree)];
-			for (c = 0; c < Extensions.get_length(words); c++)
+			words = new string[this.wordThree.Length];
+			for (c = 0; c < words.Length; c++)
 			{
 				words[c] = this.wordThree[c];
 			}
@@ -114,7 +111,7 @@ public class PassPhrase : MonoBehaviour
 			Debug.Log(this + " could not find word to match index of " + index);
 		}
 		// An index outside 1 to 3 leaves words null, and this loop then throws.
-		for (c = 0; c < Extensions.get_length(words); c++)
+		for (c = 0; c < words.Length; c++)
 		{
 			for (int e = 0; e < dontUse.length; e++)
 			{
@@ -127,7 +124,7 @@ public class PassPhrase : MonoBehaviour
 		// This loops forever if every word is excluded or a list entry is literally "null".
 		while (result == "null")
 		{
-			result = words[UnityEngine.Random.Range(0, Extensions.get_length(words))];
+			result = words[UnityEngine.Random.Range(0, words.Length)];
 		}
 		return result;
 	}

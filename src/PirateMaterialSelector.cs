@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public partial class PirateMaterialSelector : MonoBehaviour
@@ -75,32 +73,21 @@ public partial class PirateMaterialSelector : MonoBehaviour
 			this.mats[2].mainTexture = this.altCombatTexture01A;
 			this.mats[3].mainTexture = this.altExploreTexture02A;
 		}
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(option.matSwaps);
-		while (enumerator.MoveNext())
+		foreach (PirateMaterialSelector.PirateMatSwap swap in option.matSwaps)
 		{
-			object current = enumerator.Current;
-			if (!(current is PirateMaterialSelector.PirateMatSwap))
+			// Slot -1 (the default) marks an unused swap entry.
+			if (swap != null && swap.slot > -1)
 			{
-				current = RuntimeServices.Coerce(current, typeof(PirateMaterialSelector.PirateMatSwap));
-			}
-			{
-				PirateMaterialSelector.PirateMatSwap swap = (PirateMaterialSelector.PirateMatSwap)current;
-				// Slot -1 (the default) marks an unused swap entry.
-				if (swap != null && swap.slot > -1)
+				if (swap.hide)
 				{
-					if (swap.hide)
-					{
-						// Hidden slots get a new copy of hideMaterial; the instance that was there is
-						// destroyed.
-						UnityEngine.Object.Destroy(this.mats[swap.slot]);
-						this.mats[swap.slot] = new Material(this.hideMaterial);
-						UnityRuntimeServices.Update(enumerator, swap);
-					}
-					else
-					{
-						this.mats[swap.slot].mainTexture = swap.texture;
-						UnityRuntimeServices.Update(enumerator, swap);
-					}
+					// Hidden slots get a new copy of hideMaterial; the instance that was there is
+					// destroyed.
+					UnityEngine.Object.Destroy(this.mats[swap.slot]);
+					this.mats[swap.slot] = new Material(this.hideMaterial);
+				}
+				else
+				{
+					this.mats[swap.slot].mainTexture = swap.texture;
 				}
 			}
 		}
@@ -114,19 +101,14 @@ public partial class PirateMaterialSelector : MonoBehaviour
 
 	public virtual void OnDestroy()
 	{
-		Material[] mats = this.mats;
-		if (mats != null)
+		if (this.mats != null)
 		{
-			int i = 0;
-			Material[] materials = mats;
-			int count = materials.Length;
-			while (i < count)
+			foreach (Material material in this.mats)
 			{
-				if (materials[i])
+				if (material)
 				{
-					UnityEngine.Object.DestroyImmediate(materials[i]);
+					UnityEngine.Object.DestroyImmediate(material);
 				}
-				i++;
 			}
 		}
 	}
