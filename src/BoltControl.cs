@@ -11,7 +11,7 @@ public class BoltControl:MonoBehaviour
 {
 	public Vector3 startPos;
 	public Vector3 targetPos;
-	private float derp;
+	private float progress;
 	public bool go;
 	public MovementType Movement;
 
@@ -48,7 +48,7 @@ public class BoltControl:MonoBehaviour
 		dieTime=1;
 	}
 	public virtual void Awake () {
-		derp=0;
+		progress=0;
 	}
 	public virtual void Start () {
 		transform.position=startPos;
@@ -63,16 +63,16 @@ public class BoltControl:MonoBehaviour
 		timer=((timer)+(Time.deltaTime));
 		if(go==true)
 		{
-			derp=((derp)+(((Time.deltaTime)*(speedMod))));
+			progress=((progress)+(((Time.deltaTime)*(speedMod))));
 			if(Movement==MovementType.Slerp)
 			{
-				this.transform.position=Vector3.Slerp(startPos,targetPos,derp);
+				this.transform.position=Vector3.Slerp(startPos,targetPos,progress);
 			}
 			else
 			{
 				if(Movement==MovementType.Lerp)
 				{
-					this.transform.position=Vector3.Lerp(startPos,targetPos,derp);
+					this.transform.position=Vector3.Lerp(startPos,targetPos,progress);
 				}
 				else
 				{
@@ -86,14 +86,14 @@ public class BoltControl:MonoBehaviour
 						bounceStartCenter=((bounceStartCenter)-(new Vector3 (0,arc,0)));
 						bounceEndCenter=((bounceStart)-(bounceStartCenter));
 						control=((bounceEnd)-(bounceStartCenter));
-						loc=Vector3.Slerp(bounceEndCenter,control,derp);
+						loc=Vector3.Slerp(bounceEndCenter,control,progress);
 						loc=((loc)+(bounceStartCenter));
 						this.transform.position=loc;
 					}
 				}
 			}
 			// Reaching progress 1 stops motion, explodes once and skips the look-at for this step.
-			if(!(derp<1))
+			if(!(progress<1))
 			{
 				go=false;
 				Explode();
@@ -134,7 +134,7 @@ public class BoltControl:MonoBehaviour
 		Destroy(this.gameObject);
 	}
 	public virtual void Reset () {
-		derp=0;
+		progress=0;
 		transform.position=startPos;
 		if(myExplosion!=null)
 			Instantiate(myExplosion,transform.position,Quaternion.identity);

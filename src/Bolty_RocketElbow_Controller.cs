@@ -16,7 +16,7 @@ public class Bolty_RocketElbow_Controller:MonoBehaviour
 	public float moveSpeedMod;
 	private float timer;
 	private bool debugTimerDone;
-	private float derp;
+	private float progress;
 	public float offset;
 	public GameObject myParticle;
 	public Bolty_RocketElbow_Controller () {
@@ -51,15 +51,15 @@ public class Bolty_RocketElbow_Controller:MonoBehaviour
 			// myParticle must be assigned; it is activated the first moving frame.
 			if(!(myParticle.activeSelf))
 				myParticle.SetActive(true);
-			transform.position=Vector3.Lerp(startLoc,targetLoc,derp);
+			transform.position=Vector3.Lerp(startLoc,targetLoc,progress);
 			// With moveSpeedMod 0.1 the trip takes 10 seconds.
-			derp=((derp)+(((Time.deltaTime)*(moveSpeedMod))));
-			if(!(derp<0.5f))
+			progress=((progress)+(((Time.deltaTime)*(moveSpeedMod))));
+			if(!(progress<0.5f))
 			{
 				if(!(debugTimerDone))
 					debugTimerDone=true;
 			}
-			if(!(derp<1))
+			if(!(progress<1))
 			{
 				go=false;
 				Destroy(gameObject);

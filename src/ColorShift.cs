@@ -46,10 +46,10 @@ public class ColorShift:MonoBehaviour
 			{
 				lerp=0;
 				shifting=false;
-				foreach(Material mat_0 in mats)
+				foreach(Material mat in mats)
 				{
-					if(mat_0)
-						mat_0.color=targetColor;
+					if(mat)
+						mat.color=targetColor;
 					
 				}
 			}

@@ -12,7 +12,7 @@ public class FlipkickController : MonoBehaviour
 	public float slowMoveSpeedMod;
 	public float slowKicktime;
 	public float offset;
-	private float derp;
+	private float progress;
 	public float debugTimer;
 	public ParticleSystem myParticle;
 	public GameObject kick;
@@ -79,25 +79,25 @@ public class FlipkickController : MonoBehaviour
 			if (doKick)
 			{
 				myParticle.enableEmission = true;
-				// derp runs from 0 to 1. With defaults the kick covers 0–0.9 at speed 1 (about 0.9
+				// progress runs 0 to 1. With defaults the kick covers 0–0.9 at speed 1 (about 0.9
 				// s), then the last 0.1 at speed 0.1 (about 1 s) while the kick particles play.
-				kick.transform.position = Vector3.Lerp(startLoc, targetLoc, derp);
-				if (derp <= slowKicktime)
+				kick.transform.position = Vector3.Lerp(startLoc, targetLoc, progress);
+				if (progress <= slowKicktime)
 				{
-					derp += Time.deltaTime * moveSpeedMod;
+					progress += Time.deltaTime * moveSpeedMod;
 					kickParticle.enableEmission = false;
 				}
 				else
 				{
-					derp += Time.deltaTime * slowMoveSpeedMod;
+					progress += Time.deltaTime * slowMoveSpeedMod;
 					kickParticle.enableEmission = true;
 				}
-				// The frame stops here so the flip begins cleanly next frame with derp reset and
+				// The frame stops here so the flip begins cleanly next frame with progress reset and
 				// targetLoc moved to the flip's position.
-				if (derp >= 1)
+				if (progress >= 1)
 				{
 					kickParticle.enableEmission = false;
-					derp = 0;
+					progress = 0;
 					doKick = false;
 					doFlip = true;
 					flip.SetActive(true);
@@ -111,13 +111,13 @@ public class FlipkickController : MonoBehaviour
 				myParticle.enableEmission = false;
 				// The flip travels from the kick's end point back to the start position; the
 				// mirrored version is nudged 0.4 units to the left.
-				if (direc) flip.transform.position = Vector3.Lerp(targetLoc, startLoc, derp);
-				else flip.transform.position = Vector3.Lerp(targetLoc + new Vector3(-0.4f, 0f, 0f), startLoc, derp);
+				if (direc) flip.transform.position = Vector3.Lerp(targetLoc, startLoc, progress);
+				else flip.transform.position = Vector3.Lerp(targetLoc + new Vector3(-0.4f, 0f, 0f), startLoc, progress);
 				// With defaults the first 0.1 of the flip takes about 1 s, turning 0.1° per frame,
 				// then it speeds up to flipSpeed degrees per frame.
-				if (derp <= slowFlipTime)
+				if (progress <= slowFlipTime)
 				{
-					derp += Time.deltaTime * slowFlipSpeedMod;
+					progress += Time.deltaTime * slowFlipSpeedMod;
 					if (direc)
 					{
 						float angleZ = flip.transform.localEulerAngles.z + slowFlipSpeed;
@@ -135,7 +135,7 @@ public class FlipkickController : MonoBehaviour
 				}
 				else
 				{
-					derp += Time.deltaTime * moveSpeedMod;
+					progress += Time.deltaTime * moveSpeedMod;
 					if (direc)
 					{
 						float angleZ = flip.transform.localEulerAngles.z + flipSpeed;
@@ -152,9 +152,9 @@ public class FlipkickController : MonoBehaviour
 					}
 				}
 				// The whole effect removes itself once the flip finishes.
-				if (derp >= 1)
+				if (progress >= 1)
 				{
-					derp = 0;
+					progress = 0;
 					doFlip = false;
 					go = false;
 					UnityEngine.Object.Destroy(gameObject);

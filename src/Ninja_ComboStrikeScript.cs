@@ -15,7 +15,7 @@ public class Ninja_ComboStrikeScript : MonoBehaviour {
 	/// The streak travels from offset on one side to offset on the other, 7 units in total.
 	/// </summary>
 	float offset = 3.5f;
-	float derp;
+	float progress;
 	public float debugTimer;
 
 	public ParticleSystem myParticle;
@@ -38,19 +38,19 @@ public class Ninja_ComboStrikeScript : MonoBehaviour {
 	public void Update () {
 		if (go == true) {
 			debugTimer += Time.deltaTime;
-			this.transform.position = Vector3.Lerp (startLoc, targetLoc, derp);
+			this.transform.position = Vector3.Lerp (startLoc, targetLoc, progress);
 			// Motion is fast, with particles on, only in the middle of the path, from 40% to 60%
 			// by default; outside it, it drifts slowly.
-			if (derp >= startRange && derp <= endRange) {
-				derp += Time.deltaTime * moveSpeedMod;
+			if (progress >= startRange && progress <= endRange) {
+				progress += Time.deltaTime * moveSpeedMod;
 				if( myParticle ) myParticle.enableEmission = true;
 			} 
             else {
-				derp += Time.deltaTime * slowSpeedMod;
+				progress += Time.deltaTime * slowSpeedMod;
 				if( myParticle ) myParticle.enableEmission = false;
 			}
 			// Destroyed once the path is complete.
-			if( derp >= 1.0F) Destroy (this.gameObject);
+			if( progress >= 1.0F) Destroy (this.gameObject);
 		}
 	}
 		

@@ -24,7 +24,7 @@ public class Ninja_FlipKickScript : MonoBehaviour
 		this.offset = 3.5f;
 	}
 
-	private float derp;
+	private float progress;
 
 	private bool flip;
 
@@ -59,26 +59,26 @@ public class Ninja_FlipKickScript : MonoBehaviour
 				{
 					this.myParticle.enableEmission = true;
 				}
-				// derp runs 0 to 1; at moveSpeedMod 0.1 each leg takes about 10 seconds of game
+				// progress runs 0 to 1; at moveSpeedMod 0.1 each leg takes about 10 seconds of game
 				// time.
-				this.derp += Time.deltaTime * this.moveSpeedMod;
-				this.transform.position = Vector3.Lerp(this.startLoc, this.targetLoc, this.derp);
-				if (!(this.derp < 1))
+				this.progress += Time.deltaTime * this.moveSpeedMod;
+				this.transform.position = Vector3.Lerp(this.startLoc, this.targetLoc, this.progress);
+				if (!(this.progress < 1))
 				{
 					// Returning here skips the flip branch this frame, so the return leg starts
-					// from derp 0 next frame.
-					this.derp = 0;
+					// from progress 0 next frame.
+					this.progress = 0;
 					this.flip = true;
 					return;
 				}
 			}
 			if (this.flip)
 			{
-				this.derp += Time.deltaTime * this.moveSpeedMod;
+				this.progress += Time.deltaTime * this.moveSpeedMod;
 				// Second leg retraces the same path back up; the object is destroyed once it
 				// reaches startLoc.
-				this.transform.position = Vector3.Lerp(this.targetLoc, this.startLoc, this.derp);
-				if (!(this.derp < 1))
+				this.transform.position = Vector3.Lerp(this.targetLoc, this.startLoc, this.progress);
+				if (!(this.progress < 1))
 				{
 					UnityEngine.Object.Destroy(this.gameObject);
 				}

@@ -31,7 +31,7 @@ public class OverchargeController : MonoBehaviour
 	public virtual void Start()
 	{
 		this.transform.parent = GameObject.Find("BattleBox").transform;
-		this.StartCoroutine(this.DoYoThang());
+		this.StartCoroutine(this.RunSequence());
 	}
 
 	public virtual void Update()
@@ -43,7 +43,7 @@ public class OverchargeController : MonoBehaviour
 	/// Sequence: wait deployTime, switch each charge part on with chargeTickTime between them,
 	/// reverse the stream, stop emission, then destroy.
 	/// </summary>
-	private IEnumerator DoYoThang()
+	private IEnumerator RunSequence()
 	{
 		// With the defaults and 3 charge parts: 1 + 1.5 + 1 + 1 = 4.5 s before destruction.
 		yield return new WaitForSeconds(deployTime);

@@ -27,7 +27,7 @@ public class PortalParticleController : MonoBehaviour
     public float closeDelay = 1;
 
     private float debugTimer;
-    private float derp;
+    private float progress;
 
     // Use this for initialization
     public virtual IEnumerator Start()
@@ -51,26 +51,26 @@ public class PortalParticleController : MonoBehaviour
 
         if (doXScale)
         {
-            // derp is shared by the open and close phases and is reset to 0 at the end of each, so
+            // progress is shared by the open and close phases and reset to 0 at the end of each, so
             // both lerps run from 0 to 1. At xScaleSpeed 1 the open takes about one second.
-            derp += Time.deltaTime * xScaleSpeed;
-            var lerpyXScale = Mathf.Lerp(0, targetXScalar, derp);
+            progress += Time.deltaTime * xScaleSpeed;
+            var lerpyXScale = Mathf.Lerp(0, targetXScalar, progress);
             transform.localScale = new Vector3(lerpyXScale, transform.localScale.y, transform.localScale.z);
             if (doYScale)
             {
-                var lerpyYScale = Mathf.Lerp(0, targetXScalar, derp);
+                var lerpyYScale = Mathf.Lerp(0, targetXScalar, progress);
                 transform.localScale = new Vector3(transform.localScale.x, lerpyYScale, transform.localScale.z);
             }
-            // Snap to the exact target because derp overshoots 1 on the last frame; clearing
+            // Snap to the exact target because progress overshoots 1 on the last frame; clearing
             // doXScale here keeps DoOpenDelay from starting twice.
-            if (derp >= 1)
+            if (progress >= 1)
             {
                 transform.localScale = new Vector3(targetXScalar, transform.localScale.y, transform.localScale.z);
                 if (doYScale)
                 {
                     transform.localScale = new Vector3(transform.localScale.x, targetXScalar, transform.localScale.z);
                 }
-                derp = 0;
+                progress = 0;
                 doXScale = false;
                 StartCoroutine(DoOpenDelay());
             }
@@ -78,14 +78,14 @@ public class PortalParticleController : MonoBehaviour
 
         if (doClose)
         {
-            derp += Time.deltaTime * closeSpeedMod;
+            progress += Time.deltaTime * closeSpeedMod;
             // Closing only shrinks X; a Y scale set while opening stays as it is.
-            var lerpyXScale = Mathf.Lerp(targetXScalar, 0, derp);
+            var lerpyXScale = Mathf.Lerp(targetXScalar, 0, progress);
             transform.localScale = new Vector3(lerpyXScale, transform.localScale.y, transform.localScale.z);
-            if (derp >= 1)
+            if (progress >= 1)
             {
                 transform.localScale = new Vector3(0, transform.localScale.y, transform.localScale.z);
-                derp = 0;
+                progress = 0;
                 doClose = false;
                 // doClose is cleared before the coroutine starts so the close and the destroy run
                 // once.

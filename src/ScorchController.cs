@@ -35,19 +35,19 @@ public class ScorchController : MonoBehaviour
         // The int overload excludes the max, hence +1: min 1, max 5 gives 1 to 5 scorches.
         int scorchCount = Random.Range(scorch_min, (scorch_max + 1));
         int p = 0;
-        GameObject derp = null;
+        GameObject mark = null;
         for (; p < scorchCount;p++)
         {
-            derp = Instantiate(scorch, gameObject.transform.position, Quaternion.identity);
+            mark = Instantiate(scorch, gameObject.transform.position, Quaternion.identity);
             // The 0.01 lift keeps the mark just above the surface it sits on.
-            derp.transform.localPosition = new Vector3(derp.transform.localPosition.x, derp.transform.localPosition.y + 0.01f, derp.transform.localPosition.z);
+            mark.transform.localPosition = new Vector3(mark.transform.localPosition.x, mark.transform.localPosition.y + 0.01f, mark.transform.localPosition.z);
             // Reparenting after placement keeps the world position. This needs an object named
             // BattleBox in the scene.
-            derp.transform.parent = GameObject.Find("BattleBox").transform;
+            mark.transform.parent = GameObject.Find("BattleBox").transform;
             // Only X and Z grow; Y stays as the prefab has it.
-            derp.transform.localScale = new Vector3(derp.transform.localScale.x + Random.Range(sizeModMin, sizeModMax), derp.transform.localScale.y, derp.transform.localScale.z + Random.Range(sizeModMin, sizeModMax));
+            mark.transform.localScale = new Vector3(mark.transform.localScale.x + Random.Range(sizeModMin, sizeModMax), mark.transform.localScale.y, mark.transform.localScale.z + Random.Range(sizeModMin, sizeModMax));
             if (RandomYRotation)
-                derp.transform.localEulerAngles = new Vector3(derp.transform.localEulerAngles.x, Random.Range(0, 360), derp.transform.localEulerAngles.z);
+                mark.transform.localEulerAngles = new Vector3(mark.transform.localEulerAngles.x, Random.Range(0, 360), mark.transform.localEulerAngles.z);
 
         }
     }

@@ -12,7 +12,7 @@ public class ShieldDrain : MonoBehaviour
     public float dieTime = 5;
     private Vector3 startPos = new Vector3(0, 0, 0);
     private float lerp;
-    private float derp;
+    private float progress;
     private float idleTime = 0.5f;
     private bool suckItIn;
     private Color myColor = new Color(0.531f, 0.0f, 1.0f, 0.569f);// 136, 0, 255, 145);
@@ -25,10 +25,10 @@ public class ShieldDrain : MonoBehaviour
     {
         // A world position; targetPosition is also applied as a world position.
         startPos = transform.position;
-        var gametest = gameObject.GetComponentInChildren<Renderer>();
-        if(gametest)
+        var shieldRenderer = gameObject.GetComponentInChildren<Renderer>();
+        if(shieldRenderer)
         {
-            matInstance = gametest.material;
+            matInstance = shieldRenderer.material;
             originalColor = matInstance.GetColor("_Color");
         }
     }
@@ -41,12 +41,12 @@ public class ShieldDrain : MonoBehaviour
 
     public virtual void Update()
     {
-        if (derp < 1)
-            derp += Time.deltaTime * 2;
+        if (progress < 1)
+            progress += Time.deltaTime * 2;
 
         if(matInstance != null)
         {
-            lerpedColor = Color.Lerp(originalColor, myColor, derp);
+            lerpedColor = Color.Lerp(originalColor, myColor, progress);
             matInstance.SetColor("_Color", lerpedColor);
         }
 

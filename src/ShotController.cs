@@ -11,7 +11,7 @@ public class ShotController : MonoBehaviour
 {
     public Vector3 startPos = new Vector3(0, 0, 0);
     public Vector3 targetPos = new Vector3(0, 0, 0);
-    private float derp;
+    private float progress;
     public bool go;
     public float speedMod = 0.5f;
     public GameObject myExplosion;
@@ -38,10 +38,10 @@ public class ShotController : MonoBehaviour
         timer += Time.deltaTime;
         if (go == true)
         {
-            derp+= Time.deltaTime * speedMod;
-            // Lerp clamps, so the shot stops on targetPos when derp reaches 1.
-            transform.position = Vector3.Lerp(startPos, targetPos, derp);
-            if (derp >= 1)
+            progress+= Time.deltaTime * speedMod;
+            // Lerp clamps, so the shot stops on targetPos when progress reaches 1.
+            transform.position = Vector3.Lerp(startPos, targetPos, progress);
+            if (progress >= 1)
             { 
                // Explode clears go on its first step, so it starts once per arrival.
                StartCoroutine(Explode());
@@ -89,7 +89,7 @@ public class ShotController : MonoBehaviour
     /// </summary>
     public virtual void Reset()
     {
-        derp = 0;
+        progress = 0;
         transform.position = startPos;
         if (myExplosion != null)
         {

@@ -7,7 +7,7 @@ public class SoldierRocketController : UnityEngine.MonoBehaviour {
     public UnityEngine.Vector3 startLoc = new UnityEngine.Vector3(0, 0, 0);
     public UnityEngine.Vector3 targetLoc = new UnityEngine.Vector3(0, 0, 0);
     public float speed = 1;
-    private float derp;
+    private float progress;
     public float arc = 0.1F;
     private UnityEngine.Vector3 bounceStart = new UnityEngine.Vector3(0, 0, 0);
     private UnityEngine.Vector3 bounceEnd = new UnityEngine.Vector3(0, 0, 0);
@@ -33,8 +33,8 @@ public class SoldierRocketController : UnityEngine.MonoBehaviour {
     /// A miss shifts the target 0.5 left or right at even odds. Start copies targetLoc into the
     /// path, so a call after Start moves only the impact spawn, not the flight.
     /// </summary>
-    public virtual void Init(UnityEngine.Vector3 targetLoca, bool miss) {
-        this.targetLoc = targetLoca;
+    public virtual void Init(UnityEngine.Vector3 target, bool miss) {
+        this.targetLoc = target;
         this.isMiss = miss;
         if (this.isMiss) {
             if ((UnityEngine.Random.Range(0, 100) < 50)) {
@@ -55,16 +55,16 @@ public class SoldierRocketController : UnityEngine.MonoBehaviour {
             UnityEngine.Vector3 fromCenter = (this.bounceStart - arcCenter);
             UnityEngine.Vector3 toCenter = (this.bounceEnd - arcCenter);
             // speed is flight fractions per second: 1 flies for one second, 2 for half a second.
-            this.derp = (this.derp + (UnityEngine.Time.deltaTime * this.speed));
-            UnityEngine.Vector3 point = UnityEngine.Vector3.Slerp(fromCenter, toCenter, this.derp);
+            this.progress = (this.progress + (UnityEngine.Time.deltaTime * this.speed));
+            UnityEngine.Vector3 point = UnityEngine.Vector3.Slerp(fromCenter, toCenter, this.progress);
             point = (point + arcCenter);
             if (this.lookAtPosition) {
                 this.gameObject.transform.LookAt(point);
             }
             this.transform.position = point;
             // Slerp clamps t above 1, so the last frame lands exactly on bounceEnd.
-            if ((this.derp >= 1)) {
-                this.derp = 0;
+            if ((this.progress >= 1)) {
+                this.progress = 0;
                 this.DoExplosionParticle();
                 this.go = false;
             }

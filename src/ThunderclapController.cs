@@ -5,7 +5,7 @@ public class ThunderclapController : UnityEngine.MonoBehaviour {
     public bool doScale;
     public UnityEngine.Vector3 targetScale = new UnityEngine.Vector3(0, 0, 0);
     private UnityEngine.Vector3 startScale = new UnityEngine.Vector3(0, 0, 0);
-    private float derp;
+    private float progress;
     public float speed_slow = 0.1F;
     public float speed_fast = 1;
     public float slowTime = 0.5F;
@@ -24,12 +24,12 @@ public class ThunderclapController : UnityEngine.MonoBehaviour {
         this.scaleSpeed = this.speed_fast;
     }
     public virtual void Update() {
-        // The derp < 1 guard keeps DoDestroy from starting twice.
-        if ((this.doScale && (this.derp < 1))) {
-            this.derp = (this.derp + (UnityEngine.Time.deltaTime * this.scaleSpeed));
-            this.transform.localScale = UnityEngine.Vector3.Lerp(this.startScale, this.targetScale, this.derp);
-            if ((this.derp >= 1)) {
-                this.derp = 1;
+        // The progress < 1 guard keeps DoDestroy from starting twice.
+        if ((this.doScale && (this.progress < 1))) {
+            this.progress = (this.progress + (UnityEngine.Time.deltaTime * this.scaleSpeed));
+            this.transform.localScale = UnityEngine.Vector3.Lerp(this.startScale, this.targetScale, this.progress);
+            if ((this.progress >= 1)) {
+                this.progress = 1;
                 this.doScale = false;
                 this.StartCoroutine(this.DoDestroy());
             }

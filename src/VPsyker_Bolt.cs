@@ -3,7 +3,7 @@ using System;
 public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
     public UnityEngine.Vector3 startPos = new UnityEngine.Vector3(0, 0, 0);
     public UnityEngine.Vector3 targetPos = new UnityEngine.Vector3(0, 0, 0);
-    private float derp;
+    private float progress;
     public bool go;
     public BoltControl.MovementType Movement = BoltControl.MovementType.Slerp;
     public float speedMod = 1;
@@ -23,7 +23,7 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
     public bool lookAtPosition;
     private float timer;
     public virtual void Start() {
-        this.derp = 0;
+        this.progress = 0;
     }
     /// <summary>
     /// Inside FixedUpdate, Time.deltaTime is the fixed step, so the flight advances once per
@@ -33,23 +33,23 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
         this.timer = (this.timer + UnityEngine.Time.deltaTime);
         if ((this.go == true)) {
             // With speedMod 1 the flight takes one second; with 2 it takes half a second.
-            this.derp = (this.derp + (UnityEngine.Time.deltaTime * this.speedMod));
+            this.progress = (this.progress + (UnityEngine.Time.deltaTime * this.speedMod));
             // Slerp treats both positions as vectors from the world origin, so the path bends
             // around it. A Movement other than Slerp or Lerp leaves the bolt in place.
             if ((this.Movement == BoltControl.MovementType.Slerp)) {
-                this.transform.position = UnityEngine.Vector3.Slerp(this.startPos, this.targetPos, this.derp);
+                this.transform.position = UnityEngine.Vector3.Slerp(this.startPos, this.targetPos, this.progress);
             }
             else {
                 if ((this.Movement == BoltControl.MovementType.Lerp)) {
-                    this.transform.position = UnityEngine.Vector3.Lerp(this.startPos, this.targetPos, this.derp);
+                    this.transform.position = UnityEngine.Vector3.Lerp(this.startPos, this.targetPos, this.progress);
                 }
             }
             // A miss stops past the halfway point and fades without exploding.
-            if (((this.derp > 0.5F) && !this.isHit)) {
+            if (((this.progress > 0.5F) && !this.isHit)) {
                 this.go = false;
                 this.die = true;
             }
-            if ((this.derp >= 1)) {
+            if ((this.progress >= 1)) {
                 this.StartCoroutine(this.Explode());
             }
         }
@@ -116,7 +116,7 @@ public class VPsyker_Bolt : UnityEngine.MonoBehaviour {
     /// Restarts progress from startPos but leaves go and die as they are.
     /// </summary>
     public virtual void Reset() {
-        this.derp = 0;
+        this.progress = 0;
         this.transform.position = this.startPos;
         if ((this.myExplosion != null)) {
             UnityEngine.Object.Instantiate(this.myExplosion, this.transform.position, UnityEngine.Quaternion.identity);
