@@ -57,9 +57,9 @@ public class BoltControl:MonoBehaviour
 	}
 	public virtual void FixedUpdate () {
 		Vector3 loc=default(Vector3);
-		Vector3 control;
-		Vector3 bounceStartCenter;
-		Vector3 bounceEndCenter;
+		Vector3 toCenter;
+		Vector3 arcCenter;
+		Vector3 fromCenter;
 		timer=((timer)+(Time.deltaTime));
 		if(go==true)
 		{
@@ -82,12 +82,12 @@ public class BoltControl:MonoBehaviour
 						bounceEnd=targetPos;
 						// Arc is made by slerping offsets from a centre placed arc units below the
 						// midpoint, which bends the path upward.
-						bounceStartCenter=((bounceStart+bounceEnd)*(0.5f));
-						bounceStartCenter=((bounceStartCenter)-(new Vector3 (0,arc,0)));
-						bounceEndCenter=((bounceStart)-(bounceStartCenter));
-						control=((bounceEnd)-(bounceStartCenter));
-						loc=Vector3.Slerp(bounceEndCenter,control,progress);
-						loc=((loc)+(bounceStartCenter));
+						arcCenter=((bounceStart+bounceEnd)*(0.5f));
+						arcCenter=((arcCenter)-(new Vector3 (0,arc,0)));
+						fromCenter=((bounceStart)-(arcCenter));
+						toCenter=((bounceEnd)-(arcCenter));
+						loc=Vector3.Slerp(fromCenter,toCenter,progress);
+						loc=((loc)+(arcCenter));
 						this.transform.position=loc;
 					}
 				}

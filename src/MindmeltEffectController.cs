@@ -17,16 +17,14 @@ public class MindmeltEffectController : MonoBehaviour {
 	/// </summary>
 	public void FindMyBone()
 	{
-		Object[] list = null;
-
-		list = this.transform.parent.gameObject.GetComponentsInChildren (typeof (Transform));
+		Object[] list = this.transform.parent.gameObject.GetComponentsInChildren (typeof (Transform));
 		foreach (Transform t in list) {
 			if( t.name == "Eye" || t.name == "Head" )
 			{
 				myBone = t.gameObject;
 				this.transform.parent = myBone.transform;
 				this.transform.localPosition = Vector3.zero;
-				break;;
+				break;
 			}
 		}
 	}

@@ -26,7 +26,7 @@ public class Ninja_ExposeWeaknessAttack : MonoBehaviour {
 			if( t.name == "Eye" )
 			{
 				myTransform = t;
-				break;;
+				break;
 			}
 		}
 		if (myTransform == null) {

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J57-J77: materials, text, UI and animation.</summary>
+/// <summary>Materials, text, UI and animation.</summary>
 public class InterfaceTests : SceneTest
 {
 	static Vector3 V(float x, float y, float z = 0) { return new Vector3(x, y, z); }

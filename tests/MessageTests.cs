@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1-J9: messages and lifecycle.</summary>
+/// <summary>Messages and lifecycle.</summary>
 public class MessageTests : SceneTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J10-J33: movement effects.</summary>
+/// <summary>Movement effects.</summary>
 public class MovementTests : SceneTest
 {
 	static Vector3 V(float x, float y, float z = 0) { return new Vector3(x, y, z); }

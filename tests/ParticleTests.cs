@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J34-J56: particles, lights and spawned effects.</summary>
+/// <summary>Particles, lights and spawned effects.</summary>
 public class ParticleTests : SceneTest
 {
 	static Vector3 V(float x, float y, float z = 0) { return new Vector3(x, y, z); }
